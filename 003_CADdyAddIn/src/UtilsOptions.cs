@@ -1,0 +1,37 @@
+using System;
+
+namespace CADdyAddIn
+{
+    /// <summary>
+    /// Reads one option value; on any failure or missing pool, options or value the caller gets
+    /// oDefault back, never an exception.
+    /// </summary>
+    class UtilsOptions
+    {
+        internal static object GetValue(string strPool, string strOptions, string strOption, object oDefault)
+        {
+            object oValue = oDefault;
+            try
+            {
+                CADDYFRAMELib.CADdyOptionsPool pool = CADdy.FrameManager.OptionsPools.Find(strPool);
+                if (pool != null)
+                {
+                    CADDYFRAMELib.ICADdyOptions options = pool.Current;
+                    // An empty set name reads the pool's current options; any other name looks up
+                    // that named set.
+                    if (strOptions != "")
+                    {
+                        options = pool.Find(strOptions);
+                    }
+                    if (options != null)
+                    {
+                        oValue = options.Value[strOption];
+                    }
+                }
+            }
+            catch (Exception)
+            {}
+            return oValue;
+        }
+    }
+}

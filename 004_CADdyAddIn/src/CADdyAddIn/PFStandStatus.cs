@@ -1,0 +1,31 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace CADdyAddIn
+{
+    /// <summary>
+    /// Response of "hall_planning/standstatus". ErrorMessage is bool, so a text value under
+    /// "error_message" makes deserialization throw.
+    /// </summary>
+    class PFStandStatus
+    {
+        [JsonProperty("error")]
+        public bool Error { get; set; }
+
+        [JsonProperty("error_message")]
+        public bool ErrorMessage { get; set; }
+
+        [JsonProperty("data")]
+        public PFStandStatusData[] Data { get; set; }
+    }
+
+    class PFStandStatusData
+    {
+
+        [JsonProperty("booth_number")]
+        public string BoothNumber { get; set; }
+
+        [JsonProperty("status")]
+        public string Status { get; set; }
+    }
+}

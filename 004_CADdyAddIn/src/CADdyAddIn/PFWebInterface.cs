@@ -1,0 +1,296 @@
+using Newtonsoft.Json;
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace CADdyAddIn
+{
+    /// <summary>
+    /// Lazily created single access point to the service. Every call reports failures to the user
+    /// itself and returns null, -1 or a null name.
+    /// </summary>
+    class PFWebInterface
+    {
+        private static PFWebInterface _current = null;
+        /// <summary>
+        /// Returns null when setup failed, so callers must check. It retries on every call while
+        /// _current is null.
+        /// </summary>
+        internal static PFWebInterface Current()
+        {
+            if (_current == null)
+            {
+                InitWebRequests();
+            }
+            return _current;
+        }
+
+        /// <summary>
+        /// Call after the URL or key changes so that the next Current() builds a new client.
+        /// </summary>
+        public static void Invalidate()
+        {
+            _current = null;
+        }
+
+        private static void InitWebRequests()
+        {
+            ParaFair profiairs = ParaFair.Current();
+            try
+            {
+                // Assigned before InitHttpClient, so when that throws _current keeps an instance
+                // with no HttpClient, and later calls fail with a reported error.
+                _current = new PFWebInterface();
+                _current.InitHttpClient(profiairs._baseUrl, profiairs._apiKey);
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+            }
+        }
+
+        private HttpClient httpClient;
+
+        /// <summary>
+        /// Throws when the URL or key is empty. The Tls12 setting is process-wide and affects all
+        /// other ServicePointManager users.
+        /// </summary>
+        private void InitHttpClient(string baseAddress, string apiKey)
+        {
+            if (String.IsNullOrEmpty(baseAddress) || String.IsNullOrEmpty(apiKey))
+            {
+                throw new Exception("Die profairs-Schnittstelle ist nicht ordentlich eingerichtet.");
+            }
+            System.Net.ServicePointManager.Expect100Continue = true;
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
+            // Relative entry points resolve against BaseAddress, so it needs a trailing slash to
+            // keep its last path segment.
+            httpClient = new HttpClient() { BaseAddress = new Uri(baseAddress) };
+            httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
+            httpClient.DefaultRequestHeaders.Add("x-api-key", apiKey);
+        }
+        internal async Task<PFStandRequest> GetAllStandRequests(int? fairId = null, int? exhibitorId = null)
+        {
+            try
+            {
+                string _entryPoint = "hall_planning/standrequest"; ;
+                // The filter is applied only when both ids are given; with one alone, all requests
+                // are loaded.
+                if (fairId.HasValue && exhibitorId.HasValue)
+                {
+                    _entryPoint += "?fair_id=" + fairId.ToString() + "&exhibitor_id=" + exhibitorId.ToString();
+                }
+                string response = await httpClient.GetStringAsync(_entryPoint);
+                PFStandRequest getAllStandRequests = JsonConvert.DeserializeObject<PFStandRequest>(response);
+                return getAllStandRequests;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+        internal async Task<PFBoothType> GetAllBoothTypes()
+        {
+            try
+            {
+                string _entryPoint = "booths/types";
+                string response = await httpClient.GetStringAsync(_entryPoint);
+                PFBoothType getState = JsonConvert.DeserializeObject<PFBoothType>(response);
+                return getState;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Looks the name up in the full type list with an ordinal, case-sensitive match; -1 means
+        /// not found or failed. A null reply throws and is reported.
+        /// </summary>
+        internal async Task<int> GetBoothTypeIdByName(string boothTypeName)
+        {
+            int boothTypeId = -1;
+            try
+            {
+                PFBoothType pFBoothType = await GetAllBoothTypes();
+                if (!pFBoothType.Error)
+                {
+                    PFBoothTypeData pfBoothType = pFBoothType.Types.Where(x => x.Type.Equals(boothTypeName)).FirstOrDefault();
+                    if (pfBoothType != null)
+                    {
+                        boothTypeId = pfBoothType.Id;
+                    }
+                }
+                return boothTypeId;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return boothTypeId;
+            }
+        }
+
+        /// <summary>
+        /// Returns the first match or null. The id goes into the query unescaped.
+        /// </summary>
+        internal async Task<string> GetBoothTypeNameById(string boothTypeId)
+        {
+            string boothTypeName = null;
+            try
+            {
+                string _url = "booths/types?id=" + boothTypeId;
+                string response = await httpClient.GetStringAsync(_url);
+                PFBoothType pFBoothType = JsonConvert.DeserializeObject<PFBoothType>(response);
+                if (pFBoothType.Types.Length>0)
+                {
+                    boothTypeName = pFBoothType.Types[0].Type;
+                }
+                return boothTypeName;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return boothTypeName;
+            }
+        }
+
+        /// <summary>
+        /// Unlike GetStringAsync, this does not throw on HTTP error status; the error body is
+        /// parsed as the response.
+        /// </summary>
+        internal async Task<PFStandProposalResponse> MakeStandProposal(PFStandProposalRequest proposal)
+        {
+            try
+            {
+                var jsonString = JsonConvert.SerializeObject(proposal);
+                var content = new StringContent(jsonString, Encoding.UTF8, "application/json");
+                string _url = "hall_planning/standproposal?debug=true";
+                var response = await httpClient.PostAsync(_url, content);
+                string rstring = await response.Content.ReadAsStringAsync();
+                PFStandProposalResponse pFStandProposal = JsonConvert.DeserializeObject<PFStandProposalResponse>(rstring);
+                return pFStandProposal;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+
+        internal async Task<PFFairs> GetFairs(int? FairId)
+        {
+            try
+            {
+                string _url = "fairs";
+                // With an id, the request path becomes "fairs/{id}", for example "fairs/12".
+                if (FairId != null)
+                {
+                    _url = _url + "/" + FairId.ToString();
+                }
+                string response = await httpClient.GetStringAsync(_url);
+                PFFairs pFFairs = JsonConvert.DeserializeObject<PFFairs>(response);
+                return pFFairs;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+
+        internal async Task<PFExhibitorFairAssignment> GetAssignments(int FairId)
+        {
+            try
+            {
+                string _url = "exhibitor-fair-assignments?fairid=" + FairId.ToString();
+                string response = await httpClient.GetStringAsync(_url);
+                PFExhibitorFairAssignment pFEFAssignment = JsonConvert.DeserializeObject<PFExhibitorFairAssignment>(response);
+                return pFEFAssignment;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+
+        }
+        internal async Task<PFExhibitorFairAssignment> GetAssignmentById(int ExhibitorFairId)
+        {
+            try
+            {
+                string _url = "exhibitor-fair-assignments?exhibitorfairid=" + ExhibitorFairId.ToString();
+                string response = await httpClient.GetStringAsync(_url);
+                PFExhibitorFairAssignment pFEFAssignment = JsonConvert.DeserializeObject<PFExhibitorFairAssignment>(response);
+                return pFEFAssignment;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+
+        internal async Task<PFStandStatus> GetStandStatus(string BoothNumber = null)
+        {
+            try
+            {
+                string _url = "hall_planning/standstatus";
+                if (BoothNumber != null)
+                {
+                    // The booth number is appended unescaped, so characters such as "/" or "?"
+                    // change the path.
+                    _url = _url + "/" + BoothNumber;
+                }
+                string response = await httpClient.GetStringAsync(_url);
+                var getStandState = JsonConvert.DeserializeObject<PFStandStatus>(response);
+                return getStandState;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+
+        internal async Task<PFExhibitor> GetExhibitors(int? FairId = null)
+        {
+            try
+            {
+                string _url = "exhibitors";
+                if (FairId != null)
+                {
+                    _url = _url + "?fairid=" + FairId.ToString();
+                }
+                string response = await httpClient.GetStringAsync(_url);
+                PFExhibitor getAllExhibitors = JsonConvert.DeserializeObject<PFExhibitor>(response);
+                return getAllExhibitors;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+
+        internal async Task<PFIndustries> GetIndustries(int FairTypeId)
+        {
+            try
+            {
+                string _url = "industries?fairtypeid=" + FairTypeId.ToString();
+                string response = await httpClient.GetStringAsync(_url);
+                var getAllIndustries = JsonConvert.DeserializeObject<PFIndustries>(response);
+                return getAllIndustries;
+            }
+            catch (Exception ex)
+            {
+                CADdy.UIManager.Error(ex.Message);
+                return null;
+            }
+        }
+    }
+}
