@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Text;
-using ElteVexCore;
+using DSLicenceCore;
 
 namespace PelnoVio
 {

@@ -1057,7 +1057,7 @@ namespace PelnoVio {
             // Program._userBindDays used to preset it.
             int numberOfDays = Program.ExpirationDaysFromDate(bindManual.GetDate());
             Program._patchInfo.SetExpirationDays(numberOfDays);
-            Program._patchInfo.SetHardwareHash(Program._hardwareInfo.getHardwareHash());
+            Program._patchInfo.SetHardwareHash(Program._hardwareInfo.hardwareHash);
             if(Program._exeFullName != "") {
                 PatchFile.PatchProgramm(Program._patchPosition, Program._exeFullName, Program._patchInfo);
             }

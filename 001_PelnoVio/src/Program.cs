@@ -22,7 +22,7 @@ namespace PelnoVio
         public static bool _elevated = false;
         public static bool _administrator = false;
         public static bool _showAllTabs = false;
-        public static Mode _dialogMode = Mode.MODE_NONE;
+        public static Mode _dialogMode = Mode.MODE_INITIAL;
         public static string _programName = "";
         public static string _eMailAddress = "";
         public static string _computerName = "";
@@ -64,7 +64,7 @@ namespace PelnoVio
         };
 
         public enum Mode
-        {	MODE_NONE           = 0,
+        {	MODE_INITIAL        = 0,
             MODE_REGISTER_TEST  = 1,
             MODE_REGISTER_FULL  = 2,
             MODE_BIND           = 3,
