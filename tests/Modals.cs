@@ -18,12 +18,17 @@ namespace Tests
         internal readonly List<string> Texts = new List<string>();
 
         internal Modals(params DialogResult[] answers)
-            : this(answers.Select(a => (Func<Form, DialogResult>)(f => a)).ToArray())
+            : this(answers.Select(a => (Func<Form, DialogResult>)(f => a)))
         {
         }
 
         /// <summary>Each answer may work on the dialog (fill its fields) before it closes it.</summary>
-        internal Modals(params Func<Form, DialogResult>[] answers)
+        internal static Modals With(params Func<Form, DialogResult>[] answers)
+        {
+            return new Modals(answers);
+        }
+
+        private Modals(IEnumerable<Func<Form, DialogResult>> answers)
         {
             _answers = new Queue<Func<Form, DialogResult>>(answers);
             _timer.Tick += (s, e) => Answer();

@@ -48,6 +48,9 @@ namespace PelnoVio
                 serial = Regex.Replace(serial, @"@.*", "");
             if (serial.Contains('#'))
                 serial = Regex.Replace(serial, @"#.*", "");
+            // legacy kompatibility: a date alone is the expiration date, not a serial number
+            else if (getExpirationDate() == serial)
+                return "";
             return serial;
         }
 

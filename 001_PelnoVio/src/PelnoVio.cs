@@ -666,6 +666,9 @@ namespace PelnoVio {
             if(tabControl.SelectedTab == null || tabControl.SelectedTab.Name != tabName) {
                 tabControl.SelectTab(tabName);
             }
+            // Under Mono the page that takes the place of a removed selected page stays hidden
+            // until it is shown.
+            tabControl.SelectedTab.Show();
             
             this.FillPage(tabName);
         }
