@@ -76,6 +76,19 @@ namespace CADdyAddIn
             }
 		}
 
+		/// <summary>
+		/// Creates the command in this pool and runs func whenever the host executes it; Dispose
+		/// deletes it again.
+		/// </summary>
+		internal ICADdyCommand AddCommand ( string name, tagCMDFLAG flags, FuncExecute func )
+		{
+			CADdyCommand c;
+			c = _pool.AddCommand(name, flags);
+			c.Execute += new _ICADdyCommandEvents_ExecuteEventHandler(func);
+			_commands.Add(c);
+			return c;
+		}
+
 		internal ICADdyCommandPool AddPool ( string poolName )
 		{
 			ICADdyCommandPool cp;

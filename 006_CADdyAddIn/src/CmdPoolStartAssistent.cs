@@ -17,8 +17,8 @@ namespace CADdyAddIn
             CADDYFRAMELib.tagCMDFLAG cFlag = CADDYFRAMELib.tagCMDFLAG.CMD_MENUE;
 
             //--- add commands...
-            rAddCommand("open", cFlag, new CommandPoolBase.FuncExecute(DoOpen));
-			rAddCommand("close", cFlag, new CommandPoolBase.FuncExecute(DoClose));
+            AddCommand("open", cFlag, new CommandPoolBase.FuncExecute(DoOpen));
+			AddCommand("close", cFlag, new CommandPoolBase.FuncExecute(DoClose));
 		}
 
 		//---------------------------------------------------

@@ -9,7 +9,6 @@ namespace CADDYDATATYPESLib
     /// </summary>
     [ComImport]
     [Guid("B456A35B-93A0-11D4-98AC-00105A4926DF")]
-    [TypeIdentifier]
     public interface ICADdyAngleRel
     {
         [DispId(1)]

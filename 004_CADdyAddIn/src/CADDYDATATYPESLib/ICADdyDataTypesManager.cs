@@ -9,7 +9,6 @@ namespace CADDYDATATYPESLib
     /// </summary>
     [ComImport]
     [Guid("B101102E-2BF2-11D4-AC8F-00105A4925FC")]
-    [TypeIdentifier]
     public interface ICADdyDataTypesManager
     {
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -95,7 +95,8 @@ namespace CADDYFRAMELib
 		/// ONLY_2D and ONLY_3D are separate bits and both can be set together.
 		/// </summary>
 		CMD_ONLY_2D     = 0x0010,
-		CMD_ONLY_3D     = 0x0020
+		CMD_ONLY_3D     = 0x0020,
+		CMD_MENUE       = 0x0040
 	}
 
 

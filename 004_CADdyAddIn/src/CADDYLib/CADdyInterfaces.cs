@@ -47,6 +47,11 @@ namespace CADDYLib
 		string HomeDirectory{[DispId(6)]
 							 [return:  MarshalAs(UnmanagedType.BStr)]
 							 get;}
+
+		[DispId(7)]
+		string ExeDirectory{[DispId(7)]
+							[return:  MarshalAs(UnmanagedType.BStr)]
+							get;}
 	}
 
 	/// <summary>

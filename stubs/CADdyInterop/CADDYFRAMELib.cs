@@ -1,0 +1,152 @@
+// Stand-in declarations of the CAD host's type library CADDYFRAMELib (the host is outside code):
+// what the add-ins call and 004 does not declare. The names without "I" are the type library's
+// class names; values pass between both forms.
+using System.Collections;
+using CADDYDATATYPESLib;
+using CADDYMODELLib;
+
+namespace CADDYFRAMELib
+{
+    public interface ICADdyFrameManager
+    {
+        /// <summary>The pool that holds every command pool of the host and of the add-ins.</summary>
+        CADdyCommandPool RootCommandPool { get; }
+
+        /// <summary>Queues a command line; the host runs it after the current event.</summary>
+        void SendCommand(string sCommand);
+        /// <summary>Runs a command line at once.</summary>
+        void ExecuteCommand(string sCommand);
+        /// <summary>The argument text of the command run with the data handle lData.</summary>
+        string GetCommandArguments(int lData);
+
+        /// <summary>Makes the sink the active action of the command run with lCmd and lData.</summary>
+        CADdyAction CreateAction(int lCmd, int lData, ICADdyActionEventSink pISink);
+
+        CADdyMessage CreateMessage(string sPool, string sKey, string sText);
+        /// <summary>The text of the message, "" for an unknown one.</summary>
+        string GetMessage(string sPool, string sKey);
+        /// <summary>Replaces the texts of the pool by the ones saved before.</summary>
+        void ReplaceMessagesInPool(string sPool);
+        void SaveMessagesOfPool(string sPool);
+
+        CADdyTargetManager TargetManager { get; }
+        CADdyUndoRedoManager UndoRedoManager { get; }
+        CADdyGraficRefreshManager GraficRefreshManager { get; }
+        CADdyPrompt Prompt { get; }
+    }
+    public interface CADdyFrameManager : ICADdyFrameManager { }
+
+    public interface ICADdyCommandPool
+    {
+        string FullName { get; }
+        /// <summary>An ICADdyCommandPools.</summary>
+        object CommandPools { get; }
+        /// <summary>An ICADdyCommands.</summary>
+        object Commands { get; }
+        CADdyCommandPool AddCommandPool(string sName);
+        CADdyCommand AddCommand(string sName, tagCMDFLAG eFlags);
+        void Delete();
+    }
+    public interface CADdyCommandPool : ICADdyCommandPool { }
+
+    public interface ICADdyCommandPools : IEnumerable
+    {
+        int Count { get; }
+        /// <summary>The pool of that name, or null.</summary>
+        CADdyCommandPool Find(string sName);
+    }
+
+    public interface ICADdyCommands : IEnumerable
+    {
+        int Count { get; }
+    }
+
+    public interface ICADdyCommand
+    {
+        string FullName { get; }
+        void Delete();
+    }
+    public interface _ICADdyCommandEvents_Event
+    {
+        /// <summary>Raised when the command runs.</summary>
+        event _ICADdyCommandEvents_ExecuteEventHandler Execute;
+    }
+    public interface CADdyCommand : ICADdyCommand, _ICADdyCommandEvents_Event { }
+
+    public interface ICADdyMessage
+    {
+        void Delete();
+    }
+    public interface CADdyMessage : ICADdyMessage { }
+
+    public interface ICADdyPrompt
+    {
+        void Reset();
+        void Push(string sText);
+    }
+    public interface CADdyPrompt : ICADdyPrompt { }
+
+    public interface CADdyUndoRedoManager : ICADdyUndoRedoManager { }
+
+    public interface ICADdyTargetManager { }
+    public interface CADdyTargetManager : ICADdyTargetManager { }
+
+    public interface ICADdyGraficRefreshManager { }
+    public interface CADdyGraficRefreshManager : ICADdyGraficRefreshManager { }
+
+    public interface ICADdyAction { }
+    public interface CADdyAction : ICADdyAction { }
+
+    /// <summary>
+    /// The events of the active action. Return 0 to let the host go on with its own handling
+    /// (a break then ends the action), 1 when the event is dealt with.
+    /// </summary>
+    public interface ICADdyActionEventSink
+    {
+        int ActionDestroy();
+        int ActionBreak(ICADdyBreakEvent sICADdyBreakEvent);
+        int ActionCommand(ICADdyCommandEvent sICADdyCommandEvent);
+        int ActionDynamic2D(ICADdyDynamic2DEvent sICADdyDynamic2DEvent);
+        int ActionDynamic3D(ICADdyDynamic3DEvent sICADdyDynamic3DEvent);
+        int ActionGeneric(ICADdyGenericEvent sICADdyGenericEvent);
+        int ActionPoint2D(ICADdyPoint2DEvent sICADdyPoint2DEvent);
+        int ActionPoint3D(ICADdyPoint3DEvent sICADdyPoint3DEvent);
+        int ActionSelection(ICADdySelectionEvent sICADdySelectionEvent);
+        int ActionValue(ICADdyValueEvent sICADdyValueEvent);
+        int ActionSketchBoardChange(ICADdySketchBoardChangeEvent sICADdySketchBoardChangeEvent);
+        int ActionCondition2D(ICADdyCondition2DEvent sICADdyCondition2DEvent);
+    }
+
+    public interface ICADdyBreakEvent { }
+    public interface ICADdyDynamic3DEvent { }
+    public interface ICADdyGenericEvent { }
+    public interface ICADdyPoint3DEvent { }
+    public interface ICADdySketchBoardChangeEvent { }
+    public interface ICADdyCondition2DEvent { }
+
+    public interface ICADdyCommandEvent
+    {
+        /// <summary>The command line as given.</summary>
+        string CommandString { get; }
+        CADdyCommand Command { get; }
+    }
+
+    public interface ICADdyDynamic2DEvent
+    {
+        double XPosition { get; }
+        double YPosition { get; }
+        CADdy2DPosition Position2D { get; }
+    }
+
+    public interface ICADdyPoint2DEvent
+    {
+        double XPosition { get; }
+        double YPosition { get; }
+        CADdy2DPosition Position2D { get; }
+    }
+
+    public interface ICADdySelectionEvent
+    {
+        CADdyOpObjectList SelectionList { get; }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using CADdyHost;
+
+namespace Tests.AddIns
+{
+    /// <summary>
+    /// An add-in loaded into the CAD host stand-in as the host example does it, with fresh home
+    /// and exe folders; Dispose calls the add-in's Exit.
+    /// </summary>
+    internal sealed class AddIn : IDisposable
+    {
+        internal readonly string Dir = Path.Combine(Path.GetTempPath(), "AddIn-" + Guid.NewGuid().ToString("N"));
+        internal readonly Host Host;
+        private bool _loaded;
+
+        /// <summary>project: the add-in's folder and assembly, e.g. "006_CADdyAddIn/StartAssistent".</summary>
+        internal AddIn(string project, string progId, Action<AddIn> prepare = null)
+        {
+            Directory.CreateDirectory(Home);
+            Directory.CreateDirectory(Exe);
+            if (prepare != null)
+                prepare(this);
+            Host = new Host(Home, Exe);
+            // the add-in's own build output, in the configuration the tests are built in
+            string configuration = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar).Split(Path.DirectorySeparatorChar).Reverse().Take(2).Reverse().ToArray());
+            string folder = Path.GetDirectoryName(project), assembly = Path.GetFileName(project);
+            Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", folder, "bin", configuration, assembly + ".dll"), progId);
+            _loaded = true;
+        }
+
+        internal string Home { get { return Path.Combine(Dir, "home"); } }
+        internal string Exe { get { return Path.Combine(Dir, "exe"); } }
+
+        /// <summary>Runs the lines and gives what the host showed meanwhile.</summary>
+        internal string[] Run(params string[] lines)
+        {
+            int start = Host.Output.Count;
+            foreach (string line in lines)
+                Host.Run(line);
+            return Host.Output.Skip(start).ToArray();
+        }
+
+        internal void Exit()
+        {
+            if (_loaded)
+                Host.Exit();
+            _loaded = false;
+        }
+
+        public void Dispose()
+        {
+            Exit();
+            Directory.Delete(Dir, true);
+        }
+    }
+}
