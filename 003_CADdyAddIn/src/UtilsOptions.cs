@@ -33,5 +33,25 @@ namespace CADdyAddIn
             {}
             return oValue;
         }
+
+        /// <summary>
+        /// Sets one option value; a missing pool or options set is left alone.
+        /// </summary>
+        internal static void SetValue(string strPool, string strOptions, string strOption, object oValue)
+        {
+            CADDYFRAMELib.CADdyOptionsPool pool = CADdy.FrameManager.OptionsPools.Find(strPool);
+            if (pool != null)
+            {
+                CADDYFRAMELib.ICADdyOptions options = pool.Current;
+                if (strOptions != "")
+                {
+                    options = pool.Find(strOptions);
+                }
+                if (options != null)
+                {
+                    options.Value[strOption] = oValue;
+                }
+            }
+        }
     }
 }

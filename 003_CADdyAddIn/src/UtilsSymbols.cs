@@ -92,6 +92,26 @@ namespace CADdyAddIn
             return t;
         }
 
+        /// <summary>
+        /// Rotation (degrees) and scales of the symbol's transformation, from the images of the
+        /// unit axes; scalZ is their mean. A mirrored symbol has its y axis turned the other way,
+        /// about the axis at flipAng.
+        /// </summary>
+        internal static void GetTransform(ICADdyOp2DSymbol symbol, out double rotAng, out double scalX, out double scalY, out double scalZ, out double flipAng, out bool mirrored)
+        {
+            CADdy2DTransform t = symbol.Transformation;
+            CADdy2DVector vecX = CADdy.DataTypesManager.Create2DVector(1.0, 0.0);
+            vecX.Transform(t);
+            CADdy2DVector vecY = CADdy.DataTypesManager.Create2DVector(0.0, 1.0);
+            vecY.Transform(t);
+            mirrored = t.get_PreservesOrientation(CADdy.ModelManager.GlobalResolution) == 0;
+            rotAng = vecX.Angle.Grad;
+            scalX = vecX.Length;
+            scalY = vecY.Length;
+            scalZ = Math.Sqrt(scalX * scalY);
+            flipAng = mirrored ? rotAng : 0.0;
+        }
+
         internal static CADdy2DTransform calcPlaceTransformation(ICADdy2DPosition ref1, ICADdy2DPosition pos, ICADdyAngleRel angle, double scaleX, double scaleY)
         {
             // Order matters: the reference point goes to the origin, then scale, then rotation
@@ -201,7 +221,7 @@ namespace CADdyAddIn
                 t.Assign(tOld);
                 t.Invert();
                 t.AppTransformation(tNew);
-                Utils2D.ModifySubtree(symbol as ICADdyParent, t);
+                ModifySubtree(symbol as ICADdyParent, t);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CADDYFRAMELib;
 using CADDYDATATYPESLib;
 using CADDYMODELLib;
-using CADdyUtils;
 
 namespace CADdyAddIn
 {
@@ -602,7 +601,7 @@ namespace CADdyAddIn
             string symbolname = opening.Symbol(thickness);
             // Symbol libraries are found under the syl folder of the CADdy home directory.
             string path = CADdy.TheCADdy.HomeDirectory + @"syl\" + library;
-            List<string> partnames = UtilsSymbols.openLibrary(path);
+            List<string> partnames = new List<string>(UtilsSymbols.openLibrary(path));
 
             // When several parts carry the same name, the last one inserted is kept in _symbol.
             foreach (String partname in partnames)

@@ -2,7 +2,6 @@ using System.Windows;
 using CADDYMODELLib;
 using CADDYFRAMELib;
 using CADDYDATATYPESLib;
-using CADdyUtils;
 
 namespace CADdyAddIn
 {

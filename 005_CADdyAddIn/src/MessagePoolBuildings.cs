@@ -1,5 +1,3 @@
-using CADdyGlobals;
-
 namespace CADdyAddIn
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using CADdyGlobals;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -106,7 +105,7 @@ namespace CADdyAddIn
         {
             _map = new Dictionary<string, Opening>();
 
-            string iniFile = CADdyGlobals.CADdy.TheCADdy.HomeDirectory + "Openings.ini";
+            string iniFile = CADdy.TheCADdy.HomeDirectory + "Openings.ini";
 
             foreach (string category in IniFile.GetCategories(iniFile))
             {

@@ -1,4 +1,3 @@
-using CADdyGlobals;
 using System;
 
 namespace CADdyAddIn
@@ -49,8 +48,8 @@ namespace CADdyAddIn
         /// </summary>
         private void GetIniFileDouble(string iniFile, string category, string key, double defaultValue, out double result)
         {
-            double.TryParse(IniFile.GetIniFileString(iniFile, category, key, defaultValue.ToString("F2", CADdyGlobals.CADdy.CultureInfoENUS)),
-                System.Globalization.NumberStyles.Float, CADdyGlobals.CADdy.CultureInfoENUS, out result);
+            double.TryParse(IniFile.GetIniFileString(iniFile, category, key, defaultValue.ToString("F2", CADdy.CultureInfoENUS)),
+                System.Globalization.NumberStyles.Float, CADdy.CultureInfoENUS, out result);
         }
 
         private void Write(string iniFile)
@@ -60,10 +59,10 @@ namespace CADdyAddIn
             IniFile.SetIniFileString(iniFile, "ActInsertOpening", "sort", _opening);
             // Written in en-US so that Read, which parses en-US, reads the value back the same
             // whatever the system culture is.
-            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "floor", _floor.ToString(CADdyGlobals.CADdy.CultureInfoENUS));
-            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "height", _height.ToString(CADdyGlobals.CADdy.CultureInfoENUS));
-            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "thickness", _thickness.ToString(CADdyGlobals.CADdy.CultureInfoENUS));
-            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "deltaRotate", _deltaRotate.ToString(CADdyGlobals.CADdy.CultureInfoENUS));
+            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "floor", _floor.ToString(CADdy.CultureInfoENUS));
+            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "height", _height.ToString(CADdy.CultureInfoENUS));
+            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "thickness", _thickness.ToString(CADdy.CultureInfoENUS));
+            IniFile.SetIniFileString(iniFile, "ActInsertOpening", "deltaRotate", _deltaRotate.ToString(CADdy.CultureInfoENUS));
         }
 
         /// <summary>
@@ -72,7 +71,7 @@ namespace CADdyAddIn
         internal static void Read()
         {
             _current = new ParaBuildings();
-            string iniFile = CADdyGlobals.CADdy.TheCADdy.HomeDirectory + "Buildings.ini";
+            string iniFile = CADdy.TheCADdy.HomeDirectory + "Buildings.ini";
             _current.Read(iniFile);
         }
 
@@ -84,7 +83,7 @@ namespace CADdyAddIn
         {
             if (_current != null)
             {
-                string iniFile = CADdyGlobals.CADdy.TheCADdy.HomeDirectory + "Buildings.ini";
+                string iniFile = CADdy.TheCADdy.HomeDirectory + "Buildings.ini";
                 _current.Write(iniFile);
             }
         }

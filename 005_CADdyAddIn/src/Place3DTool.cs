@@ -485,6 +485,7 @@ namespace CADdyAddIn
 
             foreach (var s in dict.Values)
             {
+                Console.WriteLine(s);
             }
         }
 	}

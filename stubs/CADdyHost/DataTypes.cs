@@ -12,6 +12,10 @@ namespace CADdyHost
         public CADdy2DPosition Create2DPosition(double dX, double dY) { return new Position2D(dX, dY); }
         public CADdy2DVector Create2DVector(double dX, double dY) { return new Vector2D(dX, dY); }
         public CADdyColor CreateColor(short sRed, short sGreen, short sBlue) { return new Color(); }
+        public CADdy3DTransform Create3DTransform() { return new Transform3D(); }
+        public CADdy3DVector Create3DVector(double dX, double dY, double dZ) { return new Vector3D(dX, dY, dZ); }
+        public CADdyFileName CreateFileName(string sDrive, string sDirectory, string sName, string sExtension) { return new FileName { FullName = sDrive + sDirectory + sName + sExtension }; }
+        public CADdy2DBox CreateEmpty2DBox() { return new Box2D(); }
     }
 
     class Position2D : CADdy2DPosition
@@ -22,6 +26,7 @@ namespace CADdyHost
         public Position2D(double x, double y) { X = x; Y = y; }
 
         public void SetCoord(double dX, double dY) { X = dX; Y = dY; }
+        public void Assign(CADdy2DPosition p) { X = p.X; Y = p.Y; }
         public void Add(CADdy2DVector v) { X += v.X; Y += v.Y; }
         public void Minus(CADdy2DVector v) { X -= v.X; Y -= v.Y; }
         public CADdy2DVector Difference(CADdy2DPosition p) { return new Vector2D(X - p.X, Y - p.Y); }
@@ -122,5 +127,71 @@ namespace CADdyHost
         public int get_PreservesOrientation(CADdyResolution res) { return A * E - B * D > 0 ? 1 : 0; }
 
         internal Transform2D Copy() { var t = new Transform2D(); t.Assign(this); return t; }
+    }
+
+    class Vector3D : CADdy3DVector
+    {
+        internal double X, Y, Z;
+        public Vector3D(double x, double y, double z) { SetCoord(x, y, z); }
+        public void SetCoord(double dX, double dY, double dZ) { X = dX; Y = dY; Z = dZ; }
+    }
+
+    class FileName : CADdyFileName
+    {
+        public string FullName { get; set; }
+    }
+
+    /// <summary>An affine 3D transformation (3 x 4 matrix); each App... step is applied after the ones before.</summary>
+    class Transform3D : CADdy3DTransform
+    {
+        internal readonly double[,] M = { { 1, 0, 0, 0 }, { 0, 1, 0, 0 }, { 0, 0, 1, 0 } };
+
+        internal void Apply(double x, double y, double z, out double rx, out double ry, out double rz)
+        {
+            rx = M[0, 0] * x + M[0, 1] * y + M[0, 2] * z + M[0, 3];
+            ry = M[1, 0] * x + M[1, 1] * y + M[1, 2] * z + M[1, 3];
+            rz = M[2, 0] * x + M[2, 1] * y + M[2, 2] * z + M[2, 3];
+        }
+
+        /// <summary>This, then the other.</summary>
+        internal Transform3D Then(Transform3D other)
+        {
+            var r = new Transform3D();
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 4; j++)
+                    r.M[i, j] = other.M[i, 0] * M[0, j] + other.M[i, 1] * M[1, j] + other.M[i, 2] * M[2, j] + (j == 3 ? other.M[i, 3] : 0);
+            return r;
+        }
+
+        void Append(double[,] step)
+        {
+            var s = new Transform3D();
+            Array.Copy(step, s.M, 12);
+            Array.Copy(Then(s).M, M, 12);
+        }
+
+        public void AppTranslation(CADdy3DVector v) { var t = (Vector3D)v; Append(new double[,] { { 1, 0, 0, t.X }, { 0, 1, 0, t.Y }, { 0, 0, 1, t.Z } }); }
+        public void AppScaleX(double s) { Append(new double[,] { { s, 0, 0, 0 }, { 0, 1, 0, 0 }, { 0, 0, 1, 0 } }); }
+        public void AppScaleY(double s) { Append(new double[,] { { 1, 0, 0, 0 }, { 0, s, 0, 0 }, { 0, 0, 1, 0 } }); }
+        public void AppScaleZ(double s) { Append(new double[,] { { 1, 0, 0, 0 }, { 0, 1, 0, 0 }, { 0, 0, s, 0 } }); }
+        public void AppMirrorYZ() { Append(new double[,] { { -1, 0, 0, 0 }, { 0, 1, 0, 0 }, { 0, 0, 1, 0 } }); }
+        public void AppRotationZ(CADdyAngleRel a)
+        {
+            double r = a.Grad * Math.PI / 180, c = Math.Cos(r), s = Math.Sin(r);
+            Append(new double[,] { { c, -s, 0, 0 }, { s, c, 0, 0 }, { 0, 0, 1, 0 } });
+        }
+        public void AppRotationY(CADdyAngleRel a)
+        {
+            double r = a.Grad * Math.PI / 180, c = Math.Cos(r), s = Math.Sin(r);
+            Append(new double[,] { { c, 0, s, 0 }, { 0, 1, 0, 0 }, { -s, 0, c, 0 } });
+        }
+
+        internal string Describe()
+        {
+            double x, y, z, ax, ay, az;
+            Apply(0, 0, 0, out x, out y, out z);
+            Apply(1, 0, 0, out ax, out ay, out az);
+            return Position2D.Format(x) + " " + Position2D.Format(y) + " " + Position2D.Format(z) + ") angle " + Position2D.Format(new Vector2D(ax - x, ay - y).Angle.Grad);
+        }
     }
 }

@@ -28,9 +28,9 @@ namespace CADdyHost
             _host = host;
             _root = new CommandPool(null, "");
             Prompt = new Prompt(host);
-            TargetManager = new TargetManager();
-            UndoRedoManager = new UndoRedoManager(host);
+            UndoRedoManager = new UndoRedoManager();
             GraficRefreshManager = new GraficRefreshManager();
+            OptionsPools = new OptionsPools();
             // the host's own commands: values for the action, and commands of host pools
             foreach (string command in new[] { "val.val", "val.point", "val.break", "webBrowser.open", "webBrowser.close",
                                                "view.scroll_right", "view.scroll_left", "view.scroll_fast_right", "view.scroll_fast_left",
@@ -51,16 +51,45 @@ namespace CADdyHost
         internal ICADdyActionEventSink ActiveAction { get { return _action == null ? null : _action.Sink; } }
 
         public CADdyCommandPool RootCommandPool { get { return _root; } }
-        public CADdyTargetManager TargetManager { get; private set; }
+        public CADdyTargetManager TargetManager { get { return new TargetManager(_host.Model); } }
         public CADdyUndoRedoManager UndoRedoManager { get; private set; }
         public CADdyGraficRefreshManager GraficRefreshManager { get; private set; }
         public CADdyPrompt Prompt { get; private set; }
+        public CADdyOptionsPools OptionsPools { get; private set; }
+
+        /// <summary>The classes the active action's selection filter lets through, or null.</summary>
+        internal List<string> SelectionClasses { get; private set; }
+
+        public ICADdySelectionFilter UseSelectionFilterWithTypes(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2, CADdyClassList pIClasses)
+        {
+            SelectionClasses = ((ClassList)pIClasses).Names;
+            return new Filter();
+        }
+
+        public ICADdyPointDefFilter UsePointDefFilter(tagFLTPOINTDEFFLAG eFlags) { return new Filter(); }
+
+        /// <summary>Sends the objects that pass the selection filter to the active action.</summary>
+        internal void Select(IEnumerable<OpObject> objects)
+        {
+            if (_action == null)
+            {
+                _host.UI.Error("no action for a selection");
+                return;
+            }
+            var list = new OpObjectList(objects.Where(o => SelectionClasses == null || SelectionClasses.Contains(o.ClassName)));
+            _action.Sink.ActionSelection(new SelectionEvent(list));
+        }
+
+        /// <summary>Sends the cursor position to the active action.</summary>
+        internal void Move(Position2D position)
+        {
+            if (_action != null)
+                _action.Sink.ActionDynamic2D(new PointEvent(position));
+        }
 
         public void SendCommand(string sCommand)
         {
             _queue.Enqueue(sCommand);
-            if (_depth == 0)
-                RunQueue();
         }
 
         public void ExecuteCommand(string sCommand)
@@ -72,9 +101,10 @@ namespace CADdyHost
                 RunQueue();
         }
 
-        void RunQueue()
+        /// <summary>Runs the commands sent meanwhile; the host does so whenever it is idle.</summary>
+        internal void RunQueue()
         {
-            while (_queue.Count > 0)
+            while (_queue.Count > 0 && _depth == 0)
                 ExecuteCommand(_queue.Dequeue());
         }
 
@@ -168,6 +198,7 @@ namespace CADdyHost
         {
             Action action = _action;
             _action = null;
+            SelectionClasses = null;
             if (action != null)
                 action.Sink.ActionDestroy();
         }
@@ -216,7 +247,7 @@ namespace CADdyHost
         public void SaveMessagesOfPool(string sPool)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(MessageFile(sPool)));
-            File.WriteAllLines(MessageFile(sPool), Pool(sPool).Select(m => m.Key + "\t" + m.Value.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\t", "\\t")), Encoding.UTF8);
+            File.WriteAllLines(MessageFile(sPool), Pool(sPool).Select(m => m.Key + "\t" + m.Value.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\t", "\\t")), new UTF8Encoding(false));
         }
 
         #endregion
@@ -314,16 +345,69 @@ namespace CADdyHost
         public void Push(string sText) { Texts.Push(sText); _host.Show("prompt: " + sText); }
     }
 
+    /// <summary>Counts the undo steps that the add-ins close.</summary>
     class UndoRedoManager : CADdyUndoRedoManager
     {
-        readonly Host _host;
-        internal UndoRedoManager(Host host) { _host = host; }
-        public void Clear() { }
+        internal int Steps;
+        public void Clear() { Steps = 0; }
+        public void SwitchState() { Steps++; }
     }
 
-    class TargetManager : CADdyTargetManager { }
+    class TargetManager : CADdyTargetManager
+    {
+        readonly ModelManager _model;
+        internal TargetManager(ModelManager model) { _model = model; }
+        public ICADdyParent TargetOp2DDraft { get { return _model.Draft; } }
+        public ICADdyParent TargetOp2DSketchboard { get { return _model.Sketchboard; } }
+        public ICADdyParent TargetOp3DParent { get { return _model.Parent3D; } }
+        public ICADdyParent TargetOp3DSolids { get { return _model.Parent3D; } }
+    }
 
-    class GraficRefreshManager : CADdyGraficRefreshManager { }
+    /// <summary>The objects shown as temporary graphics, per sketchboard.</summary>
+    class GraficRefreshManager : CADdyGraficRefreshManager
+    {
+        internal readonly List<object> Temporary = new List<object>();
+        public void AddTemporaryGrafic(ICADdyParent pISketchboard, object pIObject) { Temporary.Add(pIObject); }
+        public void RemoveTemporaryGrafic(ICADdyParent pISketchboard, object pIObject) { Temporary.Remove(pIObject); }
+    }
+
+    class Filter : ICADdySelectionFilter, ICADdyPointDefFilter { }
+
+    /// <summary>Options pools by name, each with its current options; the point definition pool is there from the start.</summary>
+    class OptionsPools : CADdyOptionsPools
+    {
+        internal readonly Dictionary<string, OptionsPool> Pools = new Dictionary<string, OptionsPool>();
+
+        internal OptionsPools()
+        {
+            var pointDef = new OptionsPool();
+            pointDef.Values["iOverrideFlags"] = 447;
+            pointDef.Values["eKeepOverride"] = false;
+            pointDef.Values["eConstrMode"] = 0;
+            Pools["XParaPointDef"] = pointDef;
+        }
+
+        public CADdyOptionsPool Find(string sName) { OptionsPool pool; return Pools.TryGetValue(sName, out pool) ? pool : null; }
+    }
+
+    class OptionsPool : CADdyOptionsPool, ICADdyOptions, CADdyOptionValues
+    {
+        internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+        public ICADdyOptions Current { get { return this; } }
+        public ICADdyOptions Find(string sName) { return null; }
+        public CADdyOptionValues Value { get { return this; } }
+        public object this[string sName]
+        {
+            get { object value; return Values.TryGetValue(sName, out value) ? value : null; }
+            set { Values[sName] = value; }
+        }
+    }
+
+    class SelectionEvent : ICADdySelectionEvent
+    {
+        internal SelectionEvent(CADdyOpObjectList list) { SelectionList = list; }
+        public CADdyOpObjectList SelectionList { get; private set; }
+    }
 
     class Action : CADdyAction
     {

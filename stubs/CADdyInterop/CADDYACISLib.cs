@@ -20,6 +20,17 @@ namespace CADDYACISLib
         CADdyAcisSweepOptions CreateSweepOptions();
         /// <summary>The body that the face sweeps along its normal over the distance.</summary>
         CADdyAcisEntity CreateSweepDistance(CADdyAcisEntity pIFace, double dDistance, CADdyAcisSweepOptions pIOptions);
+        /// <summary>The blank without what it shares with the tool.</summary>
+        CADdyAcisEntity Subtract(CADdyAcisEntity pIBlank, CADdyAcisEntity pITool);
+        /// <summary>The bodies of a SAT file.</summary>
+        CADdyAcisEntityList ReadSAT(CADDYDATATYPESLib.CADdyFileName pIFileName);
+    }
+
+    public interface CADdyAcisEntityList
+    {
+        int Count { get; }
+        /// <summary>1-based.</summary>
+        CADdyAcisEntity this[int lIndex] { get; }
     }
     public interface CADdyAcisManager : ICADdyAcisManager { }
 

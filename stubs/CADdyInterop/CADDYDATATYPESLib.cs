@@ -61,4 +61,42 @@ namespace CADDYDATATYPESLib
         double ResolutionAngle { get; }
     }
     public interface CADdyResolution : ICADdyResolution { }
+
+    /// <summary>An axis-parallel box; an empty one has low above high.</summary>
+    public interface ICADdy2DBox
+    {
+        double dLowX { get; }
+        double dLowY { get; }
+        double dHighX { get; }
+        double dHighY { get; }
+        /// <summary>Grows the box to hold the other one too.</summary>
+        void Union(CADdy2DBox pIBox);
+    }
+    public interface CADdy2DBox : ICADdy2DBox { }
+
+    /// <summary>An affine 3D transformation; the App... methods append a step after the others.</summary>
+    public interface ICADdy3DTransform
+    {
+        void AppTranslation(CADdy3DVector pIVector);
+        void AppScaleX(double dScale);
+        void AppScaleY(double dScale);
+        void AppScaleZ(double dScale);
+        void AppRotationY(CADdyAngleRel pIAngle);
+        void AppRotationZ(CADdyAngleRel pIAngle);
+        /// <summary>Mirrors at the y-z plane (x becomes -x).</summary>
+        void AppMirrorYZ();
+    }
+    public interface CADdy3DTransform : ICADdy3DTransform { }
+
+    public interface ICADdy3DVector
+    {
+        void SetCoord(double dX, double dY, double dZ);
+    }
+    public interface CADdy3DVector : ICADdy3DVector { }
+
+    public interface ICADdyFileName
+    {
+        string FullName { get; set; }
+    }
+    public interface CADdyFileName : ICADdyFileName { }
 }

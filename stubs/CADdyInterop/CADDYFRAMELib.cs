@@ -33,6 +33,37 @@ namespace CADDYFRAMELib
         CADdyUndoRedoManager UndoRedoManager { get; }
         CADdyGraficRefreshManager GraficRefreshManager { get; }
         CADdyPrompt Prompt { get; }
+
+        /// <summary>While the filter lives, the selection offers only objects of the classes.</summary>
+        ICADdySelectionFilter UseSelectionFilterWithTypes(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2, CADdyClassList pIClasses);
+        ICADdyPointDefFilter UsePointDefFilter(tagFLTPOINTDEFFLAG eFlags);
+        CADdyOptionsPools OptionsPools { get; }
+    }
+
+    public interface CADdyOptionsPools
+    {
+        /// <summary>The options pool of that name, or null.</summary>
+        CADdyOptionsPool Find(string sName);
+    }
+
+    public interface ICADdyOptionsPool
+    {
+        /// <summary>The options in use.</summary>
+        ICADdyOptions Current { get; }
+        /// <summary>The named options, or null.</summary>
+        ICADdyOptions Find(string sName);
+    }
+    public interface CADdyOptionsPool : ICADdyOptionsPool { }
+
+    public interface ICADdyOptions
+    {
+        /// <summary>The option values by name.</summary>
+        CADdyOptionValues Value { get; }
+    }
+
+    public interface CADdyOptionValues
+    {
+        object this[string sName] { get; set; }
     }
     public interface CADdyFrameManager : ICADdyFrameManager { }
 
@@ -88,10 +119,22 @@ namespace CADDYFRAMELib
 
     public interface CADdyUndoRedoManager : ICADdyUndoRedoManager { }
 
-    public interface ICADdyTargetManager { }
+    /// <summary>Where new objects go: the 2D draft and its sketchboard, the 3D parent.</summary>
+    public interface ICADdyTargetManager
+    {
+        ICADdyParent TargetOp2DDraft { get; }
+        ICADdyParent TargetOp2DSketchboard { get; }
+        ICADdyParent TargetOp3DParent { get; }
+        ICADdyParent TargetOp3DSolids { get; }
+    }
     public interface CADdyTargetManager : ICADdyTargetManager { }
 
-    public interface ICADdyGraficRefreshManager { }
+    /// <summary>Temporary graphics: objects shown on a sketchboard without being in it.</summary>
+    public interface ICADdyGraficRefreshManager
+    {
+        void AddTemporaryGrafic(ICADdyParent pISketchboard, object pIObject);
+        void RemoveTemporaryGrafic(ICADdyParent pISketchboard, object pIObject);
+    }
     public interface CADdyGraficRefreshManager : ICADdyGraficRefreshManager { }
 
     public interface ICADdyAction { }
@@ -149,4 +192,12 @@ namespace CADDYFRAMELib
     {
         CADdyOpObjectList SelectionList { get; }
     }
+
+    public interface ICADdySelectionFilter { }
+    public interface ICADdyPointDefFilter { }
+
+    public interface CADdyGlobalSelectionList : IEnumerable { }
+
+    /// <summary>The point definition flags of the options pool XParaPointDef.</summary>
+    public enum tagPOINTDEFINITION { }
 }

@@ -8,7 +8,13 @@ namespace CADDYMODELLib
 {
     public interface CADdy2DFactory : ICADdy2DFactory { }
 
-    public interface ICADdy3DFactory { }
+    public interface ICADdy3DFactory
+    {
+        CADdyOp3DSolid CreateOp3DSolid();
+        CADdyOp3DGroup CreateOp3DGroup(string sName);
+        /// <summary>An object showing the scene file.</summary>
+        ICADdyOp3DSceneItem CreateOp3DSceneItem(string sFileName);
+    }
     public interface CADdy3DFactory : ICADdy3DFactory { }
 
     /// <summary>Any object of the model.</summary>
@@ -20,6 +26,9 @@ namespace CADDYMODELLib
         /// <summary>1-based.</summary>
         ICADdyOpObject this[int lIndex] { get; }
         void Add(ICADdyOpObject pIObject);
+        void Clear();
+        /// <summary>1 while the objects are shown highlighted.</summary>
+        int IsHighlighted { get; set; }
     }
     public interface CADdyOpObjectList : ICADdyOpObjectList { }
 
@@ -31,22 +40,63 @@ namespace CADDYMODELLib
     }
     public interface CADdyClass : ICADdyClass { }
 
-    public interface ICADdyClassList { }
+    public interface ICADdyClassList
+    {
+        void Add(CADdyClass pIClass);
+    }
     public interface CADdyClassList : ICADdyClassList { }
 
     /// <summary>An object holding children.</summary>
-    public interface ICADdyParent { }
+    public interface ICADdyParent
+    {
+        /// <summary>The first child, or null; ICADdyChild.Next gives the others.</summary>
+        ICADdyChild First { get; }
+        void Add(ICADdyChild pIChild);
+        void Remove(ICADdyChild pIChild);
+    }
 
     public interface ICADdyOpModel { }
     public interface CADdyOpModel : ICADdyOpModel { }
 
-    public interface ICADdyOp2DGroup { }
+    public interface ICADdyOp2DGroup
+    {
+        int IsVisible { get; }
+        int IsPickable { get; }
+    }
     public interface CADdyOp2DGroup : ICADdyOp2DGroup { }
 
-    public interface ICADdyOp2DStraSeg { }
+    public interface ICADdyOpCurve
+    {
+        /// <summary>The point of the curve closest to the position.</summary>
+        CADdy2DPosition get_ClosestToPosition(CADdy2DPosition pIPosition);
+        /// <summary>The shortest distance between the two curves.</summary>
+        double get_Distance(ICADdyOpCurve pICurve);
+    }
+
+    public interface ICADdyOp2DStraSeg
+    {
+        CADdy2DPosition PositionStart { get; }
+        CADdy2DPosition PositionEnd { get; }
+    }
     public interface CADdyOp2DStraSeg : ICADdyOp2DStraSeg { }
 
-    public interface ICADdyOp2DFace { }
+    public enum tagCOLLISIONCHECK
+    {
+        COLLISION_NONE = 0,
+        /// <summary>The two share some area.</summary>
+        COLLISION_OVERLAP = 1
+    }
+
+    public interface ICADdyOp2DFace
+    {
+        tagCOLLISIONCHECK CheckCollision(ICADdyOp2DElement pIElement);
+        /// <summary>1 when the position lies inside the face.</summary>
+        int get_PointIn(CADdy2DPosition pIPosition);
+        /// <summary>The area, and the centre of gravity in pCenter.</summary>
+        double get_Area(out CADdy2DPosition pCenter);
+        /// <summary>The curves of the face's outline.</summary>
+        ICADdyOpObjectList DefiningOpObjects { get; }
+    }
     public interface CADdyOp2DFace : ICADdyOp2DFace { }
 
     public interface ICADdyOp2DHatch { }
@@ -58,7 +108,11 @@ namespace CADDYMODELLib
     public interface ICADdyOpTextStyle { }
     public interface CADdyOpTextStyle : ICADdyOpTextStyle { }
 
-    public interface ICADdyOpDisplayMode { }
+    public interface ICADdyOpDisplayMode
+    {
+        int IsVisible { get; }
+        int IsPickable { get; }
+    }
     public interface CADdyOpDisplayMode : ICADdyOpDisplayMode { }
 
     public interface ICADdyOpLayerManager { }
@@ -67,7 +121,14 @@ namespace CADDYMODELLib
     public interface ICADdyOpFontManager { }
     public interface CADdyOpFontManager : ICADdyOpFontManager { }
 
-    public interface ICADdyOpSymbolManager { }
+    public interface ICADdyOpSymbolManager
+    {
+        void ConnectLibrary(string sLibrary);
+        /// <summary>The names of the library's symbols.</summary>
+        CADdyOp2DSymbols get_Op2DSymbols(string sLibrary);
+        /// <summary>The symbol, inserted into the target sketchboard.</summary>
+        ICADdyOp2DSymbol InsertOp2DSymbol(string sLibrary, string sName, CADdy2DPosition pIPosition, CADdyAngle pIAngle, double dScale);
+    }
     public interface CADdyOpSymbolManager : ICADdyOpSymbolManager { }
 
     public interface ICADdyDependencySet { }
@@ -113,4 +174,79 @@ namespace CADDYMODELLib
         void AddUserAttString(CADdyUserAttTypeString pIType, string sValue, out CADdyOpUserAttInstString pIInst);
         void RemoveUserAttribute(ICADdyOpUserAttInst pIInst);
     }
+
+    public interface ICADdyOp2DElement
+    {
+        CADdy2DBox Box2D { get; }
+        /// <summary>Transforms the element.</summary>
+        void Modify(CADdy2DTransform pITransform);
+        CADdyOpLayer Layer { get; }
+        CADdyOpDisplayMode DisplayMode { get; }
+        CADdyOpDisplaySwitch DisplaySwitch { get; }
+        void ExitDynamicMode();
+        void AbortDynamicMode();
+    }
+    public interface CADdyOp2DElement : ICADdyOp2DElement { }
+
+    public interface ICADdyOpLayer
+    {
+        CADdyOpDisplayMode DisplayMode { get; }
+    }
+    public interface CADdyOpLayer : ICADdyOpLayer { }
+
+    /// <summary>Whether an element's own display mode or its layer's counts.</summary>
+    public interface ICADdyOpDisplaySwitch
+    {
+        int UseElementVisibility { get; }
+        int UseElementPickability { get; }
+    }
+    public interface CADdyOpDisplaySwitch : ICADdyOpDisplaySwitch { }
+
+    public interface ICADdyOp2DSketchboard
+    {
+        int IsVisible { get; }
+        int IsPickable { get; }
+    }
+
+    /// <summary>The names of a library's symbols.</summary>
+    public interface CADdyOp2DSymbols : IEnumerable
+    {
+        int Count { get; }
+    }
+
+    /// <summary>
+    /// A symbol: its group holds the children in the symbol's own coordinates, the
+    /// transformation places them.
+    /// </summary>
+    public interface ICADdyOp2DSymbol
+    {
+        string Name { get; }
+        /// <summary>A copy of the transformation; setting it places the symbol.</summary>
+        CADdy2DTransform Transformation { get; set; }
+        object Group { get; }
+        /// <summary>The reference points for scaling, rotating and reflecting, untransformed.</summary>
+        void GetGroupReferencePoints(out CADdy2DPosition pIScale, out CADdy2DPosition pIRotation, out CADdy2DPosition pIReflection);
+        /// <summary>The same, transformed.</summary>
+        void GetTransformedReferencePoints(out CADdy2DPosition pIScale, out CADdy2DPosition pIRotation, out CADdy2DPosition pIReflection);
+        void InitDynamicMode();
+        void Delete();
+    }
+    public interface CADdyOp2DSymbol : ICADdyOp2DSymbol { }
+
+    public interface ICADdyOp3DElement
+    {
+        void Modify(CADdy3DTransform pITransform);
+        CADdyOpLayer Layer { get; set; }
+    }
+
+    public interface ICADdyOp3DSolid
+    {
+        CADDYACISLib.CADdyAcisEntity Body { get; set; }
+    }
+    public interface CADdyOp3DSolid : ICADdyOp3DSolid { }
+
+    public interface ICADdyOp3DGroup { }
+    public interface CADdyOp3DGroup : ICADdyOp3DGroup { }
+
+    public interface ICADdyOp3DSceneItem { }
 }

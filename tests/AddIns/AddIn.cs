@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using CADdyHost;
 
 namespace Tests.AddIns
@@ -40,6 +42,37 @@ namespace Tests.AddIns
             foreach (string line in lines)
                 Host.Run(line);
             return Host.Output.Skip(start).ToArray();
+        }
+
+        /// <summary>The object of the model with that id.</summary>
+        internal OpObject this[string id]
+        {
+            get { return Host.Model.Objects[id]; }
+        }
+
+        /// <summary>The 3D objects (placed solids, groups, scene items).</summary>
+        internal List<OpObject> Objects3D
+        {
+            get { return Host.Model.Parent3D.Children.ToList(); }
+        }
+
+        /// <summary>The open dialog of that name.</summary>
+        internal static Form Dialog(string name)
+        {
+            return Application.OpenForms.Cast<Form>().Single(f => f.Name == name && f.Visible);
+        }
+
+        /// <summary>
+        /// Fills the dialog's fields and clicks the button, as a user does; the host then runs
+        /// what the dialog sent.
+        /// </summary>
+        internal void Enter(string dialog, string button, params string[] fieldsAndTexts)
+        {
+            Form form = Dialog(dialog);
+            for (int i = 0; i < fieldsAndTexts.Length; i += 2)
+                form.Controls.Find(fieldsAndTexts[i], true).Single().Text = fieldsAndTexts[i + 1];
+            ((Button)form.Controls.Find(button, true).Single()).PerformClick();
+            Host.Frame.RunQueue();
         }
 
         internal void Exit()

@@ -46,6 +46,13 @@ namespace CADDYDATATYPESLib
         void SetCoord([In] double dX, [In] double dY);
 
         /// <summary>
+        /// Takes over the coordinates of the other position.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(6)]
+        void Assign([In][MarshalAs(UnmanagedType.Interface)] CADdy2DPosition pIPosition);
+
+        /// <summary>
         /// Add and Minus change this position in place by the vector; Difference returns a new
         /// vector instead.
         /// </summary>

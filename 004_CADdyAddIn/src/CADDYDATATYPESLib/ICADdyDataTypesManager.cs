@@ -43,5 +43,32 @@ namespace CADDYDATATYPESLib
         [DispId(14)]
         [return: MarshalAs(UnmanagedType.Interface)]
         CADdyColor CreateColor([In] short sRed, [In] short sGreen, [In] short sBlue);
+
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(15)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        CADdy3DTransform Create3DTransform();
+
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(16)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        CADdy3DVector Create3DVector([In] double dX, [In] double dY, [In] double dZ);
+
+        /// <summary>
+        /// The parts are drive, directory, name and extension; FullName sets all at once.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(17)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        CADdyFileName CreateFileName([In][MarshalAs(UnmanagedType.BStr)] string sDrive, [In][MarshalAs(UnmanagedType.BStr)] string sDirectory,
+                                     [In][MarshalAs(UnmanagedType.BStr)] string sName, [In][MarshalAs(UnmanagedType.BStr)] string sExtension);
+
+        /// <summary>
+        /// A box that holds nothing yet, to grow with Union.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(18)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        CADdy2DBox CreateEmpty2DBox();
     }
 }

@@ -46,6 +46,10 @@ namespace CADDYFRAMELib
 		/// Adding NO_GROUPS gives 0x0019 | 0x0020 = 0x0039.
 		/// </summary>
 		FLTSELECTION_ONE_PICK_NG		 = FLTSELECTION_ONE_PICK | FLTSELECTION_NO_GROUPS,
+		/// <summary>
+		/// No special selection: symbols are picked as a whole.
+		/// </summary>
+		FLTSELECTIONFLAG_SYMBOL          = 0x0000,
 	}
 
 	/// <summary>
@@ -62,7 +66,8 @@ namespace CADDYFRAMELib
 		FLTSELECTION2_FORCE_CLIP        = 0x0004,
 		FLTSELECTION2_ALLOW_NORECT		= 0x0008,   // ignore rectangle selection on user types without BB
 		FLTSELECTION2_EVAL_CLIP			= 0x0010,	// Use with ALLOW_NORECT to enable clip selection if the typical NoCrossClipFlag is not set
-		FLTSELECTION2_NO_FLTPOINT		= 0x0020
+		FLTSELECTION2_NO_FLTPOINT		= 0x0020,
+		FLTSELECTIONFLAG2_NORMAL        = 0x0000
 	}
 
 	/// <summary>

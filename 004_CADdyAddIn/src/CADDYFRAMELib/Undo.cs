@@ -36,6 +36,12 @@ namespace CADDYFRAMELib
 		[DispId(4)]
 		void Clear();
 
+		/// <summary>
+		/// Closes the undo step: what changed since the last switch is undone as one step.
+		/// </summary>
+		[DispId(5)]
+		void SwitchState();
+
 	}
 
 }

@@ -45,5 +45,12 @@ namespace CADDYMODELLib
 		string Id{[DispId(7)]
 				 [return:  MarshalAs(UnmanagedType.BStr)]
 				 get;}
+
+		/// <summary>
+		/// A copy of the object that belongs to no parent yet.
+		/// </summary>
+		[DispId(8)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		ICADdyObject Copy();
 	}
 }
