@@ -284,11 +284,11 @@ namespace CADdyAddIn
       // 2.1 after it.
       ICADdyOp3DSolid sweep = UtilsSolids.CreateSweepSolid(opface, (ceiling - floor) / scalZ);
       // This maps the symbol's group reference point onto its transformed reference point, lifts
-      // the solid to floor and applies the symbol's scale and mirroring, so the opening lands
-      // where the 2D symbol is drawn.
+      // the solid to floor and applies the symbol's rotation, scale and mirroring, so the opening
+      // lands where the 2D symbol is drawn.
       UtilsSolids.Modify(sweep, origPosScl.X, origPosScl.Y,
                          transPosScl.X, transPosScl.Y,
-                         floor, scalY, scalZ, scalZ, scalZ, mirrored);
+                         floor, rotAng, scalX, scalY, scalZ, mirrored);
       TransferLayer(symbol as ICADdyOp2DElement, sweep as ICADdyOp3DElement);
       
       return sweep;

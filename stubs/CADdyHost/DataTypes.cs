@@ -191,7 +191,7 @@ namespace CADdyHost
             double x, y, z, ax, ay, az;
             Apply(0, 0, 0, out x, out y, out z);
             Apply(1, 0, 0, out ax, out ay, out az);
-            return Position2D.Format(x) + " " + Position2D.Format(y) + " " + Position2D.Format(z) + ") angle " + Position2D.Format(new Vector2D(ax - x, ay - y).Angle.Grad);
+            return "(" + Position2D.Format(x) + " " + Position2D.Format(y) + " " + Position2D.Format(z) + ") angle " + Position2D.Format(new Vector2D(ax - x, ay - y).Angle.Grad);
         }
     }
 }

@@ -555,7 +555,7 @@ namespace CADdyHost
         internal SceneItem(ModelManager model, string fileName) : base(model, "XOpSceneItem") { FileName = fileName; }
         public override void Modify(CADdy3DTransform pITransform) { Placement = Placement.Then((Transform3D)pITransform); }
         protected override OpObject CopyObject() { return new SceneItem(Model, FileName) { Placement = Placement }; }
-        internal override string Describe() { return "sceneItem " + System.IO.Path.GetFileName(FileName) + " at (" + Placement.Describe() + ")"; }
+        internal override string Describe() { return "sceneItem " + System.IO.Path.GetFileName(FileName) + " at " + Placement.Describe(); }
     }
 
     class Factory2D : CADdy2DFactory

@@ -28,8 +28,28 @@ namespace Tests.AddIns
             // the add-in's own build output, in the configuration the tests are built in
             string configuration = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar).Split(Path.DirectorySeparatorChar).Reverse().Take(2).Reverse().ToArray());
             string folder = Path.GetDirectoryName(project), assembly = Path.GetFileName(project);
-            Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", folder, "bin", configuration, assembly + ".dll"), progId);
+            Host.Load(Path.Combine(Root, folder, "bin", configuration, assembly + ".dll"), progId);
             _loaded = true;
+        }
+
+        internal static string Root
+        {
+            get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..")); }
+        }
+
+        /// <summary>
+        /// Puts the Buildings add-in's settings files and the host's sample library into the
+        /// home directory, as the README says.
+        /// </summary>
+        internal static void BuildingsHome(AddIn addIn)
+        {
+            foreach (string source in new[] { Path.Combine(Root, "005_CADdyAddIn", "Home"), Path.Combine(Root, "stubs", "CADdyHost", "Sample") })
+                foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+                {
+                    string target = Path.Combine(addIn.Home, file.Substring(source.Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.Copy(file, target);
+                }
         }
 
         internal string Home { get { return Path.Combine(Dir, "home"); } }
@@ -42,6 +62,12 @@ namespace Tests.AddIns
             foreach (string line in lines)
                 Host.Run(line);
             return Host.Output.Skip(start).ToArray();
+        }
+
+        /// <summary>Runs a line that draws or inserts an object and gives the new object's id.</summary>
+        internal string Add(string line)
+        {
+            return Run(line).Single(l => l.StartsWith("+ ")).Split(' ')[1];
         }
 
         /// <summary>The object of the model with that id.</summary>
