@@ -13,7 +13,10 @@ namespace CADdyAddIn
     {
         internal enum InputType
         {
-            LENGTH
+            LENGTH,
+            DOUBLE,
+            INTEGER,
+            ANGLE
         }
 
         /// <summary>
@@ -46,6 +49,33 @@ namespace CADdyAddIn
             return ParseDouble(text.Trim().Replace(',', '.'), out value);
         }
 
+        internal static bool ParseInteger(string text, out int value)
+        {
+            return int.TryParse(text.Trim(), NumberStyles.Integer, CADdy.CultureInfoENUS, out value);
+        }
+
+        /// <summary>
+        /// The value of the text, or defaultValue when it is no whole number.
+        /// </summary>
+        internal static int ParseInteger(string text, int defaultValue)
+        {
+            int value;
+            return ParseInteger(text, out value) ? value : defaultValue;
+        }
+
+        /// <summary>
+        /// An angle in degrees as the user types it.
+        /// </summary>
+        internal static bool ParseAngle(string text, out double value)
+        {
+            return ParseLength(text, out value);
+        }
+
+        internal static string FormatInteger(int value)
+        {
+            return value.ToString(CADdy.CultureInfoENUS);
+        }
+
         internal static string FormatDouble(double value, int decimals)
         {
             return value.ToString("F" + decimals, CADdy.CultureInfoENUS);
@@ -73,18 +103,34 @@ namespace CADdyAddIn
             }
             string text = ((Control)sender).Text.Trim();
             double value;
+            int number;
             if (text.Equals(""))
             {
                 CADdy.FrameManager.SendCommand("val.val " + name);
             }
-            else if (ParseLength(text, out value))
+            else if (type == InputType.INTEGER ? ParseInteger(text, out number) : ParseLength(text, out value))
             {
-                CADdy.FrameManager.SendCommand("val.val " + name + " " + value.ToString("R", CADdy.CultureInfoENUS));
+                CADdy.FrameManager.SendCommand("val.val " + name + " " + text.Replace(',', '.'));
             }
             else
             {
                 CADdy.UIManager.Error(MessagePoolBase.ThePool.GetMessage("UtilsDlg.Error.noNumber"));
             }
+        }
+
+        /// <summary>
+        /// Moves the focus on with Tab (back with Shift+Tab when forward is false): true when the
+        /// key was a Tab and is handled.
+        /// </summary>
+        internal static bool HandleTabOrder(Form form, object sender, KeyPressEventArgs e, bool forward)
+        {
+            if (e.KeyChar != '\t')
+            {
+                return false;
+            }
+            form.SelectNextControl((Control)sender, forward, true, true, true);
+            e.Handled = true;
+            return true;
         }
 
         /// <summary>

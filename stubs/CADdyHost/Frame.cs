@@ -31,6 +31,7 @@ namespace CADdyHost
             UndoRedoManager = new UndoRedoManager();
             GraficRefreshManager = new GraficRefreshManager();
             OptionsPools = new OptionsPools();
+            StatusBlock = new StatusBlock();
             // the host's own commands: values for the action, and commands of host pools
             foreach (string command in new[] { "val.val", "val.point", "val.break", "webBrowser.open", "webBrowser.close",
                                                "view.scroll_right", "view.scroll_left", "view.scroll_fast_right", "view.scroll_fast_left",
@@ -56,6 +57,7 @@ namespace CADdyHost
         public CADdyGraficRefreshManager GraficRefreshManager { get; private set; }
         public CADdyPrompt Prompt { get; private set; }
         public CADdyOptionsPools OptionsPools { get; private set; }
+        public CADdyStatusBlock StatusBlock { get; private set; }
 
         /// <summary>The classes the active action's selection filter lets through, or null.</summary>
         internal List<string> SelectionClasses { get; private set; }
@@ -367,11 +369,21 @@ namespace CADdyHost
     class GraficRefreshManager : CADdyGraficRefreshManager
     {
         internal readonly List<object> Temporary = new List<object>();
+        /// <summary>The object that follows the cursor, or null.</summary>
+        internal object Dynamic;
         public void AddTemporaryGrafic(ICADdyParent pISketchboard, object pIObject) { Temporary.Add(pIObject); }
         public void RemoveTemporaryGrafic(ICADdyParent pISketchboard, object pIObject) { Temporary.Remove(pIObject); }
+        public void InitDynamicMode(object pIObject) { Dynamic = pIObject; }
+        public void ExitDynamicMode() { Dynamic = null; }
     }
 
     class Filter : ICADdySelectionFilter, ICADdyPointDefFilter { }
+
+    class StatusBlock : CADdyStatusBlock
+    {
+        internal double Angle;
+        public double ValueAngle { set { Angle = value; } }
+    }
 
     /// <summary>Options pools by name, each with its current options; the point definition pool is there from the start.</summary>
     class OptionsPools : CADdyOptionsPools

@@ -77,6 +77,9 @@ namespace CADdyHost
             Application.DoEvents();
         }
 
+        /// <summary>The loaded add-in's assembly.</summary>
+        internal Assembly AddInAssembly { get { return _addIn.GetType().Assembly; } }
+
         /// <summary>Ends the active action and calls the add-in's Exit.</summary>
         public void Exit()
         {

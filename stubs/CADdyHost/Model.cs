@@ -63,7 +63,10 @@ namespace CADdyHost
         public CADdyResolution GlobalResolution { get { return _resolution; } }
         public CADdyObjectList CreateObjectList() { throw new NotSupportedException("CreateObjectList"); }
         public CADdyClassList CreateClassList() { return new ClassList(); }
-        public CADdyDependencySet InitInstantMode(CADdyOpObjectList pICADdyOpObjectList) { throw new NotSupportedException("InitInstantMode"); }
+        public CADdyDependencySet InitDynamicMode(CADdyOpObjectList pICADdyOpObjectList)
+        {
+            return new DependencySet(((OpObjectList)pICADdyOpObjectList).List.OfType<Element2D>());
+        }
 
         public ICADdyObject GetObject(string sId)
         {
@@ -301,6 +304,9 @@ namespace CADdyHost
         public void ExitDynamicMode() { Dynamic = false; }
         public void AbortDynamicMode() { Dynamic = false; }
 
+        /// <summary>Gives back what puts the element where it is now.</summary>
+        internal abstract System.Action Keep();
+
         internal static string Points(IEnumerable<Position2D> points) { return string.Join(" ", points.Select(p => "(" + p + ")")); }
     }
 
@@ -314,10 +320,11 @@ namespace CADdyHost
             End = new Position2D(end.X, end.Y);
         }
 
-        public CADdy2DPosition PositionStart { get { return Start.Clone(); } }
-        public CADdy2DPosition PositionEnd { get { return End.Clone(); } }
+        public CADdy2DPosition PositionStart { get { return Start.Clone(); } set { Start.Assign(value); } }
+        public CADdy2DPosition PositionEnd { get { return End.Clone(); } set { End.Assign(value); } }
         public override IEnumerable<List<Position2D>> Lines { get { yield return new List<Position2D> { Start, End }; } }
         internal override void Transform(Transform2D t) { Start.Transform(t); End.Transform(t); }
+        internal override System.Action Keep() { var s = Start.Clone(); var e = End.Clone(); return () => { Start.Assign(s); End.Assign(e); }; }
         protected override OpObject CopyObject() { return new StraSeg(Model, Start, End); }
         internal override string Describe() { return "line " + Points(new[] { Start, End }); }
 
@@ -328,6 +335,29 @@ namespace CADdyHost
             var other = (StraSeg)pICurve;
             return Geometry.SegmentDistance(Start, End, other.Start, other.End);
         }
+    }
+
+    class Point2D : Element2D, CADdyOp2DPoint
+    {
+        internal Position2D At;
+
+        internal Point2D(ModelManager model, CADdy2DPosition position) : base(model, "XOpPoint2") { At = (Position2D)position.Clone(); }
+
+        public CADdy2DPosition Position { get { return At.Clone(); } set { At.Assign(value); } }
+        public override IEnumerable<List<Position2D>> Lines { get { yield return new List<Position2D> { At }; } }
+        internal override void Transform(Transform2D t) { At.Transform(t); }
+        internal override System.Action Keep() { var kept = At.Clone(); return () => At.Assign(kept); }
+        protected override OpObject CopyObject() { return new Point2D(Model, At); }
+        internal override string Describe() { return "point (" + At + ")"; }
+    }
+
+    /// <summary>Elements in dynamic mode: Exit keeps what changed meanwhile, Abort undoes it.</summary>
+    class DependencySet : CADdyDependencySet
+    {
+        readonly List<System.Action> _restore;
+        internal DependencySet(IEnumerable<Element2D> elements) { _restore = elements.Select(e => e.Keep()).ToList(); }
+        public void ExitDynamicMode() { }
+        public void AbortDynamicMode() { foreach (System.Action restore in _restore) restore(); }
     }
 
     class Face : Element2D, CADdyOp2DFace
@@ -341,6 +371,7 @@ namespace CADdyHost
 
         public override IEnumerable<List<Position2D>> Outlines { get { yield return Outline; } }
         internal override void Transform(Transform2D t) { foreach (Position2D p in Outline) p.Transform(t); }
+        internal override System.Action Keep() { var kept = Outline.Select(p => p.Clone()).ToList(); return () => { for (int i = 0; i < kept.Count; i++) Outline[i].Assign(kept[i]); }; }
         protected override OpObject CopyObject() { return new Face(Model, Outline); }
         internal override string Describe() { return "face " + Points(Outline); }
 
@@ -460,6 +491,7 @@ namespace CADdyHost
         public override IEnumerable<List<Position2D>> Outlines { get { return Placed(SymbolGroup.Outlines); } }
         public override IEnumerable<List<Position2D>> Lines { get { return Placed(SymbolGroup.Lines); } }
         internal override void Transform(Transform2D t) { Matrix.AppTransformation(t); }
+        internal override System.Action Keep() { Transform2D kept = Matrix.Copy(); return () => Matrix = kept.Copy(); }
 
         protected override OpObject CopyObject()
         {
@@ -565,6 +597,7 @@ namespace CADdyHost
 
         public CADdyOp2DGroup CreateOp2DGroup(string sName) { return new Group2D(_model, sName); }
         public CADdyOp2DStraSeg CreateOp2DStraSeg(CADdy2DPosition pI2DPositionStart, CADdy2DPosition pI2DPositionEnd) { return new StraSeg(_model, (Position2D)pI2DPositionStart, (Position2D)pI2DPositionEnd); }
+        public CADdyOp2DPoint CreateOp2DPoint(CADdy2DPosition pI2DPosition) { return new Point2D(_model, pI2DPosition); }
         public CADdyOp2DFace CreateOp2DFace(int bManifold) { return new Face(_model, new Position2D[0]); }
         public CADdyOp2DHatch CreateOp2DHatch(CADdyOp2DFace pICADdyOp2DFace, CADdy2DPosition pI2DPosition, double dScale, CADdyAngle pAngle) { throw new NotSupportedException("CreateOp2DHatch"); }
         public CADdyOp2DText CreateOp2DText(CADdy2DPosition pI2DPosition, CADdyAngle pIAngle, string sTextString, CADdyOpTextStyle pIOpTextStyle) { throw new NotSupportedException("CreateOp2DText"); }

@@ -38,6 +38,13 @@ namespace CADDYFRAMELib
         ICADdySelectionFilter UseSelectionFilterWithTypes(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2, CADdyClassList pIClasses);
         ICADdyPointDefFilter UsePointDefFilter(tagFLTPOINTDEFFLAG eFlags);
         CADdyOptionsPools OptionsPools { get; }
+        /// <summary>The values shown in the status bar.</summary>
+        CADdyStatusBlock StatusBlock { get; }
+    }
+
+    public interface CADdyStatusBlock
+    {
+        double ValueAngle { set; }
     }
 
     public interface CADdyOptionsPools
@@ -134,6 +141,9 @@ namespace CADDYFRAMELib
     {
         void AddTemporaryGrafic(ICADdyParent pISketchboard, object pIObject);
         void RemoveTemporaryGrafic(ICADdyParent pISketchboard, object pIObject);
+        /// <summary>The object follows the cursor until ExitDynamicMode.</summary>
+        void InitDynamicMode(object pIObject);
+        void ExitDynamicMode();
     }
     public interface CADdyGraficRefreshManager : ICADdyGraficRefreshManager { }
 

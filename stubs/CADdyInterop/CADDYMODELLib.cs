@@ -73,11 +73,17 @@ namespace CADDYMODELLib
         double get_Distance(ICADdyOpCurve pICurve);
     }
 
-    public interface ICADdyOp2DStraSeg
+    public interface ICADdyOp2DStraSeg : ICADdyOp2DElement
     {
-        CADdy2DPosition PositionStart { get; }
-        CADdy2DPosition PositionEnd { get; }
+        CADdy2DPosition PositionStart { get; set; }
+        CADdy2DPosition PositionEnd { get; set; }
     }
+
+    public interface ICADdyOp2DPoint : ICADdyOp2DElement
+    {
+        CADdy2DPosition Position { get; set; }
+    }
+    public interface CADdyOp2DPoint : ICADdyOp2DPoint { }
     public interface CADdyOp2DStraSeg : ICADdyOp2DStraSeg { }
 
     public enum tagCOLLISIONCHECK
@@ -131,7 +137,12 @@ namespace CADDYMODELLib
     }
     public interface CADdyOpSymbolManager : ICADdyOpSymbolManager { }
 
-    public interface ICADdyDependencySet { }
+    /// <summary>Objects in dynamic mode: changes to them are kept on exit and undone on abort.</summary>
+    public interface ICADdyDependencySet
+    {
+        void ExitDynamicMode();
+        void AbortDynamicMode();
+    }
     public interface CADdyDependencySet : ICADdyDependencySet { }
 
     public enum tagATTSTRGTYPE { }
@@ -175,7 +186,8 @@ namespace CADDYMODELLib
         void RemoveUserAttribute(ICADdyOpUserAttInst pIInst);
     }
 
-    public interface ICADdyOp2DElement
+    /// <summary>An element of a drawing, a child of its parent.</summary>
+    public interface ICADdyOp2DElement : ICADdyChild
     {
         CADdy2DBox Box2D { get; }
         /// <summary>Transforms the element.</summary>

@@ -70,6 +70,16 @@ namespace Tests.AddIns
             return Run(line).Single(l => l.StartsWith("+ ")).Split(' ')[1];
         }
 
+        /// <summary>
+        /// Starts an action of the add-in that no command starts, as a command handler does.
+        /// </summary>
+        internal object Start(string action)
+        {
+            object started = Activator.CreateInstance(Host.AddInAssembly.GetType("CADdyAddIn." + action), 1, 2);
+            Host.Frame.RunQueue();
+            return started;
+        }
+
         /// <summary>The object of the model with that id.</summary>
         internal OpObject this[string id]
         {

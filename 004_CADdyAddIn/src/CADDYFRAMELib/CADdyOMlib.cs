@@ -17,7 +17,11 @@ namespace CADDYFRAMELib
 		POINTDEF_NO_ORIGIN_MARK       = 0x0002,
 		POINTDEF_PLANE_CONTEXT        = 0x0004,
 		POINTDEF_NO_3D2D_PRJ          = 0x0008,
-		POINTDEF_NO_TANG_PERP         = 0x0010
+		POINTDEF_NO_TANG_PERP         = 0x0010,
+		/// <summary>
+		/// FLTPDF_NONE takes points as the host defines them, without options.
+		/// </summary>
+		FLTPDF_NONE                   = POINTDEF_NONE
 	}
 
 	/// <summary>
@@ -50,6 +54,10 @@ namespace CADDYFRAMELib
 		/// No special selection: symbols are picked as a whole.
 		/// </summary>
 		FLTSELECTIONFLAG_SYMBOL          = 0x0000,
+		/// <summary>
+		/// The selection is asked of the user.
+		/// </summary>
+		FLTSF_REQUEST                    = 0x0000,
 	}
 
 	/// <summary>
@@ -67,7 +75,11 @@ namespace CADDYFRAMELib
 		FLTSELECTION2_ALLOW_NORECT		= 0x0008,   // ignore rectangle selection on user types without BB
 		FLTSELECTION2_EVAL_CLIP			= 0x0010,	// Use with ALLOW_NORECT to enable clip selection if the typical NoCrossClipFlag is not set
 		FLTSELECTION2_NO_FLTPOINT		= 0x0020,
-		FLTSELECTIONFLAG2_NORMAL        = 0x0000
+		FLTSELECTIONFLAG2_NORMAL        = 0x0000,
+		/// <summary>
+		/// The selection stops at the children of the sketchboard: whole symbols are picked.
+		/// </summary>
+		FLTSF_CHILDSTOP                 = 0x0000
 	}
 
 	/// <summary>

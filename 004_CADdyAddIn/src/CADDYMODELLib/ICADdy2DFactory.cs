@@ -29,6 +29,13 @@ namespace CADDYMODELLib
 
 
 		/// <summary>
+		/// Erzeugt einen Punkt.
+		/// </summary>
+		[DispId(5)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		CADdyOp2DPoint CreateOp2DPoint([In, System.Runtime.InteropServices.MarshalAs(UnmanagedType.Interface)] CADdy2DPosition pI2DPosition);
+
+		/// <summary>
 		/// Erzeugt eine ebene Fläche.
 		/// </summary>
 		[DispId(10)]

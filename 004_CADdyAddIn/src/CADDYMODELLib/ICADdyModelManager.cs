@@ -24,7 +24,7 @@ namespace CADDYMODELLib
         CADdy3DFactory Factory3D { [DispId(4)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
 		/// <summary>
-		/// CreateOpObjectList returns a CADdyOpObjectList, the kind InitInstantMode takes, while
+		/// CreateOpObjectList returns a CADdyOpObjectList, the kind InitDynamicMode takes, while
 		/// CreateObjectList returns a CADdyObjectList; the two are separate types.
 		/// </summary>
 		[DispId(6)]
@@ -66,11 +66,11 @@ namespace CADDYMODELLib
 
 
 		/// <summary>
-		/// InitInstantMode takes an operator list and returns the dependency set made for it.
+		/// InitDynamicMode takes an operator list and returns the dependency set made for it.
 		/// </summary>
 		[DispId(18)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-        CADdyDependencySet InitInstantMode([In, System.Runtime.InteropServices.MarshalAs(UnmanagedType.Interface)] CADdyOpObjectList pICADdyOpObjectList);
+        CADdyDependencySet InitDynamicMode([In, System.Runtime.InteropServices.MarshalAs(UnmanagedType.Interface)] CADdyOpObjectList pICADdyOpObjectList);
 
 		/// <summary>
 		/// GetObject looks an object up by the string from ICADdyObject.Id.
