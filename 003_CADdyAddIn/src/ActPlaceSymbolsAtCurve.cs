@@ -90,7 +90,7 @@ namespace CADdyAddIn
             // This decides whether the first step is a curve pick or two point picks.
             _selectCurve = selectCurve;
 
-            DlgPlaceSymbolsAtCurve.SelectTab( selectCurve ? "tabPageAtCurve" : "tabPageAtLine");
+            SelectTab( selectCurve ? "tabPageAtCurve" : "tabPageAtLine");
 
             //
             // init from user env
@@ -246,7 +246,7 @@ namespace CADdyAddIn
                     CADdyOp2DSymbol symbol  = selection[1] as CADdyOp2DSymbol;
                     // Mirrored symbols are rejected because their transform does not keep
                     // orientation at the model resolution.
-                    if (symbol.Transformation.PreservesOrientation[CADdy.ModelManager.GlobalResolution] == 0)
+                    if (symbol.Transformation.get_PreservesOrientation(CADdy.ModelManager.GlobalResolution) == 0)
                     {
                         string message = MessagePoolBase.ThePool.GetMessage("ActPlaceSymbolsAtCurve.Error.mirroredSymbol");
                         CADdy.UIManager.Error(message);
@@ -259,7 +259,7 @@ namespace CADdyAddIn
                     _placeSymbolsList.InitPrototype(selection, symbol);
                     double width, widthY;
                     _placeSymbolsList.AdaptBox(out width, out widthY);
-                    _grid.Width = width;
+                    _grid.WidthX = width;
                     _grid.WidthY = widthY;
                     _placeSymbolsList.UpdateReferencePoint(true, false, false);
                     _placeSymbolsList.UpdateSymbols(_grid);
@@ -410,7 +410,7 @@ namespace CADdyAddIn
                     break;
             }
 
-            DlgPlaceSymbols.UpdateDialog();
+            DlgPlaceSymbolsAtCurve.UpdateDialog();
             if (!_placeSymbolsList.HasNoPrototype)
             {
                 _placeSymbolsList.UpdateSymbols(_grid);
@@ -613,7 +613,7 @@ namespace CADdyAddIn
             }
             else if (done = paraName.Equals("width"))
             {
-                _grid.Width = UtilsDlg.ParseDouble(paraValue, _grid.Width);
+                _grid.WidthX = UtilsDlg.ParseDouble(paraValue, _grid.WidthX);
             }
             else if (done = paraName.Equals("rotate"))
             {
@@ -631,7 +631,7 @@ namespace CADdyAddIn
                 }
                 double width, widthY;
                 _placeSymbolsList.AdaptBox(out width, out widthY);
-                _grid.Width = width;
+                _grid.WidthX = width;
                 _grid.WidthY = widthY;
             }
             else if (done = paraName.Equals("numberStart"))
@@ -1006,7 +1006,7 @@ namespace CADdyAddIn
             _placeSymbolsGrafic.Reset();
             _placeSymbolsList.UpdateSymbols(_grid);
             _placeSymbolsGrafic.Update(_grid, _placeSymbolsList);
-            DlgPlaceSymbols.UpdateDialog();
+            DlgPlaceSymbolsAtCurve.UpdateDialog();
         }
 
         /// <summary>
@@ -1019,7 +1019,7 @@ namespace CADdyAddIn
             _placeSymbolsGrafic.Reset();
             _placeSymbolsList.UpdateSymbols(_grid);
             _placeSymbolsGrafic.Update(_grid, _placeSymbolsList);
-            DlgPlaceSymbols.UpdateDialog();
+            DlgPlaceSymbolsAtCurve.UpdateDialog();
         }
 
         /// <summary>
@@ -1031,7 +1031,7 @@ namespace CADdyAddIn
             _placeSymbolsGrafic.Reset();
             _placeSymbolsList.UpdateSymbols(_grid);
             _placeSymbolsGrafic.Update(_grid, _placeSymbolsList);
-            DlgPlaceSymbols.UpdateDialog();
+            DlgPlaceSymbolsAtCurve.UpdateDialog();
         }
         #endregion
     }

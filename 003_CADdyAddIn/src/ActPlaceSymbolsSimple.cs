@@ -6,7 +6,6 @@ using CADDYMODELLib;
 using CADDYDATATYPESLib;
 using System.Windows.Forms;
 using CADdyAddIn;
-using TestProg;
 
 
 namespace CADdyAddIn
@@ -108,7 +107,7 @@ namespace CADdyAddIn
                         // grid copies would flip their orientation.
                         if (s.Transformation.get_PreservesOrientation(CADdy.ModelManager.GlobalResolution) == 0)
                         {
-                            String msg = MessagePoolBase.ThePool.GetMessage("ActPlaceSymbols.Error.mirroredSymbol");
+                            String msg = MessagePoolBase.ThePool.GetMessage("ActPlaceSymbolsAtCurve.Error.mirroredSymbol");
                             CADdy.UIManager.Error(msg);
                             return 0;
                         }

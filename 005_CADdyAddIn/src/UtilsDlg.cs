@@ -87,6 +87,38 @@ namespace CADdyAddIn
         }
 
         /// <summary>
+        /// A ratio as percent: 0.25 gives "25" with no decimals.
+        /// </summary>
+        internal static string FormatPercent(double ratio, int decimals)
+        {
+            return FormatDouble(ratio * 100.0, decimals);
+        }
+
+        /// <summary>
+        /// An angle in degrees.
+        /// </summary>
+        internal static string FormatAngle(double degrees, int decimals)
+        {
+            return FormatDouble(degrees, decimals);
+        }
+
+        /// <summary>
+        /// The background of a field whose value is held fixed.
+        /// </summary>
+        internal static Color GetFixedColor()
+        {
+            return Color.LightYellow;
+        }
+
+        /// <summary>
+        /// The background of a field whose value follows the mouse.
+        /// </summary>
+        internal static Color GetOpenColor()
+        {
+            return SystemColors.Window;
+        }
+
+        /// <summary>
         /// Sends the field's value to the action on Enter (e is the key event) or when the field
         /// is left (e is null): "val.val name value", or "val.val name" for an empty field. A
         /// text that is no number is reported and not sent.

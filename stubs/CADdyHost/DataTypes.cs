@@ -33,6 +33,7 @@ namespace CADdyHost
         public void Transform(CADdy2DTransform t) { ((Transform2D)t).Apply(X, Y, true, out double x, out double y); X = x; Y = y; }
         public CADdy2DPosition Clone() { return new Position2D(X, Y); }
         public CADdy2DVector ConvertTo2DVector() { return new Vector2D(X, Y); }
+        public CADdyAngle Angle { get { return new Vector2D(X, Y).Angle; } }
         public override string ToString() { return Format(X) + " " + Format(Y); }
 
         internal static string Format(double d) { return Math.Round(d, 6).ToString(System.Globalization.CultureInfo.InvariantCulture); }

@@ -59,27 +59,48 @@ namespace CADdyHost
         public CADdyOptionsPools OptionsPools { get; private set; }
         public CADdyStatusBlock StatusBlock { get; private set; }
 
-        /// <summary>The classes the active action's selection filter lets through, or null.</summary>
-        internal List<string> SelectionClasses { get; private set; }
+        /// <summary>
+        /// The classes that the selection filter lets through, or null for all: the filter is in
+        /// force while the add-in holds it (as a COM object until it is released).
+        /// </summary>
+        internal List<string> SelectionClasses
+        {
+            get
+            {
+                Filter filter;
+                return _filter != null && _filter.TryGetTarget(out filter) ? filter.Classes : null;
+            }
+        }
+
+        WeakReference<Filter> _filter;
 
         public ICADdySelectionFilter UseSelectionFilterWithTypes(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2, CADdyClassList pIClasses)
         {
-            SelectionClasses = ((ClassList)pIClasses).Names;
-            return new Filter();
+            var filter = new Filter { Classes = ((ClassList)pIClasses).Names };
+            _filter = new WeakReference<Filter>(filter);
+            return filter;
+        }
+
+        public ICADdySelectionFilter UseSelectionFilter(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2)
+        {
+            var filter = new Filter();
+            _filter = new WeakReference<Filter>(filter);
+            return filter;
         }
 
         public ICADdyPointDefFilter UsePointDefFilter(tagFLTPOINTDEFFLAG eFlags) { return new Filter(); }
 
-        /// <summary>Sends the objects that pass the selection filter to the active action.</summary>
-        internal void Select(IEnumerable<OpObject> objects)
+        /// <summary>Sends the objects that pass the selection filter, picked at the position, to the active action.</summary>
+        internal void Select(IEnumerable<OpObject> objects, Position2D at)
         {
             if (_action == null)
             {
                 _host.UI.Error("no action for a selection");
                 return;
             }
-            var list = new OpObjectList(objects.Where(o => SelectionClasses == null || SelectionClasses.Contains(o.ClassName)));
-            _action.Sink.ActionSelection(new SelectionEvent(list));
+            List<string> classes = SelectionClasses;
+            var list = new OpObjectList(objects.Where(o => classes == null || classes.Contains(o.ClassName)));
+            _action.Sink.ActionSelection(new SelectionEvent(list, at));
         }
 
         /// <summary>Sends the cursor position to the active action.</summary>
@@ -200,7 +221,7 @@ namespace CADdyHost
         {
             Action action = _action;
             _action = null;
-            SelectionClasses = null;
+            _filter = null;
             if (action != null)
                 action.Sink.ActionDestroy();
         }
@@ -377,7 +398,10 @@ namespace CADdyHost
         public void ExitDynamicMode() { Dynamic = null; }
     }
 
-    class Filter : ICADdySelectionFilter, ICADdyPointDefFilter { }
+    class Filter : ICADdySelectionFilter, ICADdyPointDefFilter
+    {
+        internal List<string> Classes;
+    }
 
     class StatusBlock : CADdyStatusBlock
     {
@@ -417,8 +441,10 @@ namespace CADdyHost
 
     class SelectionEvent : ICADdySelectionEvent
     {
-        internal SelectionEvent(CADdyOpObjectList list) { SelectionList = list; }
+        internal SelectionEvent(CADdyOpObjectList list, Position2D at) { SelectionList = list; Position2D = at; }
         public CADdyOpObjectList SelectionList { get; private set; }
+        public int IsGlobalSelection { get { return 0; } }
+        public CADdy2DPosition Position2D { get; private set; }
     }
 
     class Action : CADdyAction

@@ -97,7 +97,8 @@ namespace CADdyHost
         ///   face x1 y1 x2 y2 x3 y3 ...     draws a face
         ///   line x1 y1 x2 y2               draws a straight segment
         ///   insert LIBRARY NAME x y [angle [scale]]   inserts a symbol of syl/LIBRARY
-        ///   select ID ... | select all     picks objects (the selection filter applies)
+        ///   select ID ... [at x y] | select all   picks objects (the selection filter applies),
+        ///                                  by default in the middle of the first one
         ///   move x y                       moves the cursor
         ///   attribute ID NAME [VALUE]      sets (or without value removes) a user attribute
         ///   copy ID dx dy                  copies an object, moved by dx dy
@@ -147,12 +148,18 @@ namespace CADdyHost
                         Show("+ " + symbol.Listing());
                     return;
                 case "select":
-                    if (words.Length == 2 && words[1] == "all")
-                        Frame.Select(Model.Draft.Tree().Where(o => !(o is Container) || o is Group2D));
-                    else if (words.Length > 1)
-                        Frame.Select(words.Skip(1).Select(Find).Where(o => o != null).ToList());
-                    else
+                    int at = Array.IndexOf(words, "at");
+                    List<OpObject> picked = words.Length == 2 && words[1] == "all" ? Model.Draft.Tree().Where(o => !(o is Container) || o is Group2D).ToList()
+                                            : words.Skip(1).Take((at < 0 ? words.Length : at) - 1).Select(Find).Where(o => o != null).ToList();
+                    Position2D where = at > 0 ? ParsePosition(string.Join(" ", words.Skip(at + 1))) : null;
+                    if (picked.Count == 0 || (at > 0 && where == null))
                         break;
+                    if (where == null)
+                    {
+                        CADDYDATATYPESLib.CADdy2DBox first = ((CADDYMODELLib.ICADdyOp2DElement)picked[0]).Box2D;
+                        where = new Position2D((first.dLowX + first.dHighX) / 2, (first.dLowY + first.dHighY) / 2);
+                    }
+                    Frame.Select(picked, where);
                     return;
                 case "move":
                     Position2D position = ParsePosition(rest);

@@ -329,6 +329,15 @@ namespace CADdyHost
         internal override string Describe() { return "line " + Points(new[] { Start, End }); }
 
         public CADdy2DPosition get_ClosestToPosition(CADdy2DPosition p) { return Geometry.Closest(Start, End, (Position2D)p); }
+        public double Length { get { return Start.Difference(End).Length; } }
+        public CADdy2DPosition get_PositionRatio(double r) { return new Position2D(Start.X + r * (End.X - Start.X), Start.Y + r * (End.Y - Start.Y)); }
+        public CADdy2DPosition get_TangentAtRatio(double r) { return new Position2D(End.X - Start.X, End.Y - Start.Y); }
+
+        public double get_RatioAtPosition(CADdy2DPosition p)
+        {
+            double length = Length;
+            return length < 1e-12 ? 0 : ((p.X - Start.X) * (End.X - Start.X) + (p.Y - Start.Y) * (End.Y - Start.Y)) / (length * length);
+        }
 
         public double get_Distance(ICADdyOpCurve pICurve)
         {
@@ -392,7 +401,7 @@ namespace CADdyHost
         }
 
         /// <summary>The edges of the outline as straight segments (not part of the model).</summary>
-        public ICADdyOpObjectList DefiningOpObjects
+        public CADdyOpObjectList DefiningOpObjects
         {
             get
             {
@@ -459,7 +468,7 @@ namespace CADdyHost
         }
 
         public string Name { get; private set; }
-        public object Group { get { return SymbolGroup; } }
+        public CADdyOp2DGroup Group { get { return SymbolGroup; } }
         public CADdy2DTransform Transformation
         {
             get { return Matrix.Copy(); }

@@ -36,6 +36,8 @@ namespace CADDYFRAMELib
 
         /// <summary>While the filter lives, the selection offers only objects of the classes.</summary>
         ICADdySelectionFilter UseSelectionFilterWithTypes(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2, CADdyClassList pIClasses);
+        /// <summary>While the filter lives, the selection offers objects of every class.</summary>
+        ICADdySelectionFilter UseSelectionFilter(tagFLTSELECTIONFLAG eFlags, tagFLTSELECTIONFLAG2 eFlags2);
         ICADdyPointDefFilter UsePointDefFilter(tagFLTPOINTDEFFLAG eFlags);
         CADdyOptionsPools OptionsPools { get; }
         /// <summary>The values shown in the status bar.</summary>
@@ -201,6 +203,10 @@ namespace CADDYFRAMELib
     public interface ICADdySelectionEvent
     {
         CADdyOpObjectList SelectionList { get; }
+        /// <summary>1 when the objects were selected before the action, in the host's global selection.</summary>
+        int IsGlobalSelection { get; }
+        /// <summary>Where the objects were picked.</summary>
+        CADdy2DPosition Position2D { get; }
     }
 
     public interface ICADdySelectionFilter { }

@@ -58,7 +58,7 @@ namespace CADDYMODELLib
     public interface ICADdyOpModel { }
     public interface CADdyOpModel : ICADdyOpModel { }
 
-    public interface ICADdyOp2DGroup
+    public interface ICADdyOp2DGroup : ICADdyParent
     {
         int IsVisible { get; }
         int IsPickable { get; }
@@ -67,6 +67,15 @@ namespace CADDYMODELLib
 
     public interface ICADdyOpCurve
     {
+        CADdy2DPosition PositionStart { get; }
+        CADdy2DPosition PositionEnd { get; }
+        double Length { get; }
+        /// <summary>The point at the ratio (0 start, 1 end) of the length.</summary>
+        CADdy2DPosition get_PositionRatio(double dRatio);
+        /// <summary>The direction there, as a position seen from the origin.</summary>
+        CADdy2DPosition get_TangentAtRatio(double dRatio);
+        /// <summary>The ratio of the length at the point of the curve.</summary>
+        double get_RatioAtPosition(CADdy2DPosition pIPosition);
         /// <summary>The point of the curve closest to the position.</summary>
         CADdy2DPosition get_ClosestToPosition(CADdy2DPosition pIPosition);
         /// <summary>The shortest distance between the two curves.</summary>
@@ -101,7 +110,7 @@ namespace CADDYMODELLib
         /// <summary>The area, and the centre of gravity in pCenter.</summary>
         double get_Area(out CADdy2DPosition pCenter);
         /// <summary>The curves of the face's outline.</summary>
-        ICADdyOpObjectList DefiningOpObjects { get; }
+        CADdyOpObjectList DefiningOpObjects { get; }
     }
     public interface CADdyOp2DFace : ICADdyOp2DFace { }
 
@@ -230,12 +239,12 @@ namespace CADDYMODELLib
     /// A symbol: its group holds the children in the symbol's own coordinates, the
     /// transformation places them.
     /// </summary>
-    public interface ICADdyOp2DSymbol
+    public interface ICADdyOp2DSymbol : ICADdyOp2DElement
     {
         string Name { get; }
         /// <summary>A copy of the transformation; setting it places the symbol.</summary>
         CADdy2DTransform Transformation { get; set; }
-        object Group { get; }
+        CADdyOp2DGroup Group { get; }
         /// <summary>The reference points for scaling, rotating and reflecting, untransformed.</summary>
         void GetGroupReferencePoints(out CADdy2DPosition pIScale, out CADdy2DPosition pIRotation, out CADdy2DPosition pIReflection);
         /// <summary>The same, transformed.</summary>

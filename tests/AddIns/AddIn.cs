@@ -73,9 +73,9 @@ namespace Tests.AddIns
         /// <summary>
         /// Starts an action of the add-in that no command starts, as a command handler does.
         /// </summary>
-        internal object Start(string action)
+        internal object Start(string action, params object[] more)
         {
-            object started = Activator.CreateInstance(Host.AddInAssembly.GetType("CADdyAddIn." + action), 1, 2);
+            object started = Activator.CreateInstance(Host.AddInAssembly.GetType("CADdyAddIn." + action), new object[] { 1, 2 }.Concat(more).ToArray());
             Host.Frame.RunQueue();
             return started;
         }

@@ -86,5 +86,17 @@ namespace CADDYDATATYPESLib
         [DispId(16)]
         [return: MarshalAs(UnmanagedType.Interface)]
         CADdy2DVector ConvertTo2DVector();
+
+        /// <summary>
+        /// The polar angle of the position, seen from the origin.
+        /// </summary>
+        [DispId(17)]
+        CADdyAngle Angle
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [DispId(17)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
     }
 }

@@ -21,7 +21,9 @@ namespace CADDYFRAMELib
 		/// <summary>
 		/// FLTPDF_NONE takes points as the host defines them, without options.
 		/// </summary>
-		FLTPDF_NONE                   = POINTDEF_NONE
+		FLTPDF_NONE                   = POINTDEF_NONE,
+		FLT_POINT_NONE                = POINTDEF_NONE,
+		FLT_PDF_DEFAULT               = POINTDEF_NONE
 	}
 
 	/// <summary>
@@ -58,6 +60,13 @@ namespace CADDYFRAMELib
 		/// The selection is asked of the user.
 		/// </summary>
 		FLTSF_REQUEST                    = 0x0000,
+		/// <summary>
+		/// The global selection is kept and handed on; basic selection, and a point pick that
+		/// leaves out lines.
+		/// </summary>
+		FLT_KEEP_GLOBAL                  = 0x0000,
+		FLT_KEEP_BASIC                   = 0x0000,
+		FLT_SF_POINT_SELECTION_EXCLUDES_LINES = 0x0000,
 	}
 
 	/// <summary>
@@ -79,7 +88,9 @@ namespace CADDYFRAMELib
 		/// <summary>
 		/// The selection stops at the children of the sketchboard: whole symbols are picked.
 		/// </summary>
-		FLTSF_CHILDSTOP                 = 0x0000
+		FLTSF_CHILDSTOP                 = 0x0000,
+		FLT_KEEP_NONE                   = 0x0000,
+		FLT_SF2_DEFAULT                 = 0x0000
 	}
 
 	/// <summary>
