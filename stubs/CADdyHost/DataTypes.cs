@@ -53,7 +53,6 @@ namespace CADdyHost
         public double CrossProduct(CADdy2DVector v) { return X * v.Y - Y * v.X; }
         public void Transform(CADdy2DTransform t) { ((Transform2D)t).Apply(X, Y, false, out double x, out double y); X = x; Y = y; }
         public void GetPolar(out CADdyAngle angle, out double length) { angle = Angle; length = Length; }
-        public CADdy2DPosition ConvertTo2DPosition() { return new Position2D(X, Y); }
     }
 
     /// <summary>An absolute angle in degrees, kept in [0, 360).</summary>

@@ -19,7 +19,6 @@ namespace CADDYDATATYPESLib
         double CrossProduct(CADdy2DVector pIVector);
         void Transform(CADdy2DTransform pITransform);
         void GetPolar(out CADdyAngle pAngle, out double dLength);
-        CADdy2DPosition ConvertTo2DPosition();
     }
     public interface CADdy2DVector : ICADdy2DVector { }
 

@@ -54,7 +54,7 @@ namespace DSLicenceCore
                 if (eq > 0 && sameName(line.Substring(0, eq), key))
                 {
                     lines[i] = key + "=" + value;
-                    File.WriteAllLines(file, lines, Encoding.UTF8);
+                    File.WriteAllLines(file, lines, new UTF8Encoding(false));
                     return;
                 }
                 if (line != "")
@@ -66,7 +66,7 @@ namespace DSLicenceCore
                 sectionEnd = lines.Count;
             }
             lines.Insert(sectionEnd, key + "=" + value);
-            File.WriteAllLines(file, lines, Encoding.UTF8);
+            File.WriteAllLines(file, lines, new UTF8Encoding(false));
         }
 
         private static bool sameName(string a, string b)
