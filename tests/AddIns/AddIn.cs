@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CADdyHost;
 
@@ -30,6 +31,10 @@ namespace Tests.AddIns
             string folder = Path.GetDirectoryName(project), assembly = Path.GetFileName(project);
             Host.Load(Path.Combine(Root, folder, "bin", configuration, assembly + ".dll"), progId);
             _loaded = true;
+            // as in a new host session, the add-in's cached settings and attribute types start empty
+            foreach (Type type in Host.AddInAssembly.GetTypes())
+                foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => f.Name == "_current" || f.Name == "_attType"))
+                    field.SetValue(null, null);
         }
 
         internal static string Root
