@@ -13,20 +13,10 @@ namespace CADdyAddIn
             object oValue = oDefault;
             try
             {
-                CADDYFRAMELib.CADdyOptionsPool pool = CADdy.FrameManager.OptionsPools.Find(strPool);
-                if (pool != null)
+                CADDYFRAMELib.ICADdyOptions options = FindOptions(strPool, strOptions);
+                if (options != null)
                 {
-                    CADDYFRAMELib.ICADdyOptions options = pool.Current;
-                    // An empty set name reads the pool's current options; any other name looks up
-                    // that named set.
-                    if (strOptions != "")
-                    {
-                        options = pool.Find(strOptions);
-                    }
-                    if (options != null)
-                    {
-                        oValue = options.Value[strOption];
-                    }
+                    oValue = options.Value[strOption];
                 }
             }
             catch (Exception)
@@ -39,19 +29,28 @@ namespace CADdyAddIn
         /// </summary>
         internal static void SetValue(string strPool, string strOptions, string strOption, object oValue)
         {
+            CADDYFRAMELib.ICADdyOptions options = FindOptions(strPool, strOptions);
+            if (options != null)
+            {
+                options.Value[strOption] = oValue;
+            }
+        }
+
+        private static CADDYFRAMELib.ICADdyOptions FindOptions(string strPool, string strOptions)
+        {
+            CADDYFRAMELib.ICADdyOptions options = null;
             CADDYFRAMELib.CADdyOptionsPool pool = CADdy.FrameManager.OptionsPools.Find(strPool);
             if (pool != null)
             {
-                CADDYFRAMELib.ICADdyOptions options = pool.Current;
+                options = pool.Current;
+                // An empty set name reads the pool's current options; any other name looks up
+                // that named set.
                 if (strOptions != "")
                 {
                     options = pool.Find(strOptions);
                 }
-                if (options != null)
-                {
-                    options.Value[strOption] = oValue;
-                }
             }
+            return options;
         }
     }
 }
