@@ -34,8 +34,10 @@ namespace CADdyHost
             _managers["CADdy.CADdyDimensionManager"] = new DimensionManager();
             _managers["CADdy.CADdyAcisManager"] = new AcisManager();
             _managers["CADdy.CADdyAcisHelper"] = new AcisHelper();
-            Application.Idle += (sender, e) => Frame.RunQueue();
+            Application.Idle += OnIdle;
         }
+
+        void OnIdle(object sender, EventArgs e) { Frame.RunQueue(); }
 
         static string WithSeparator(string directory)
         {
@@ -87,6 +89,7 @@ namespace CADdyHost
             if (_addIn != null)
                 _addIn.Exit();
             _addIn = null;
+            Application.Idle -= OnIdle;
         }
 
         /// <summary>
