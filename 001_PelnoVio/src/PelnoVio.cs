@@ -655,6 +655,11 @@ namespace PelnoVio {
         }
         
         private void selectTab(string tabName) {
+            // Under Mono a removed page hands its focus on to the tab control, which then asks for
+            // its selected page while that is gone; the tab control takes the focus beforehand.
+            if(tabControl.Contains(this.ActiveControl)) {
+                this.ActiveControl = tabControl;
+            }
             this.addOrRemoveTab(tabName, tabTestversion);
             this.addOrRemoveTab(tabName, tabFullversion);
             this.addOrRemoveTab(tabName, tabBindversion);

@@ -61,8 +61,10 @@ namespace Tests.PelnoVio
             return (T)typeof(global::PelnoVio.PelnoVio).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Dialog);
         }
 
+        /// <summary>Clicks as a mouse does: the button takes the focus first.</summary>
         internal void Click(string button)
         {
+            Field<Button>(button).Select();
             Field<Button>(button).PerformClick();
             Application.DoEvents();
         }
