@@ -4,6 +4,8 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 
 namespace CADdyHost
 {
@@ -27,13 +29,23 @@ namespace CADdyHost
             Directory.CreateDirectory(home);
             var host = new Host(home, exe);
             host.Load(args[i], args[i + 1]);
-            using (TextReader script = args.Length - i == 3 ? new StreamReader(args[i + 2]) : Console.In)
+            TextReader script = args.Length - i == 3 ? new StreamReader(args[i + 2]) : Console.In;
+            // The message loop runs while the next line is read, so that the add-ins' dialogs
+            // answer the mouse and keyboard; each line runs on this thread, in order.
+            var loop = new ApplicationContext();
+            var owner = new Control();
+            owner.CreateControl();
+            new Thread(() =>
             {
-                string line;
-                while ((line = script.ReadLine()) != null)
-                    host.Run(line);
-            }
-            host.Exit();
+                using (script)
+                {
+                    string line;
+                    while ((line = script.ReadLine()) != null)
+                        owner.Invoke(new MethodInvoker(() => host.Run(line)));
+                }
+                owner.Invoke(new MethodInvoker(() => { host.Exit(); loop.ExitThread(); }));
+            }) { IsBackground = true }.Start();
+            Application.Run(loop);
             return 0;
         }
 
