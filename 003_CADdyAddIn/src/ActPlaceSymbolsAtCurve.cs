@@ -734,10 +734,9 @@ namespace CADdyAddIn
             // Toggle "Hohlkörper" mode
             if (((CADDYFRAMELib.ICADdyCommand)sICADdyCommandEvent.Command).FullName.Equals(".op.sym.block"))
             {
-                // Block mode is toggled twice, which leaves it unchanged, with a reset beforehand
-                // and an update afterwards to rebuild the preview.
+                // Block mode is toggled, with a reset beforehand and an update afterwards to
+                // rebuild the preview.
                 _placeSymbolsGrafic.Reset();
-                _placeSymbolsGrafic.ToggleBlockMode();
                 _placeSymbolsGrafic.ToggleBlockMode();
                 _placeSymbolsGrafic.Update(_grid, _placeSymbolsList);
                 DlgPlaceSymbolsAtCurve.UpdateDialog();
@@ -820,9 +819,8 @@ namespace CADdyAddIn
 
         private void SetCurveSelectionFilter()
         {
-            // This checks the symbol filter field, not the curve field; the filter is only created
-            // while no symbol filter exists.
-            if (_selectionFilter == null)
+            // The filter is only created while no curve filter exists.
+            if (_selectionFilterCurve == null)
             {
                 _selectionFilterCurve = CADdy.FrameManager.UseSelectionFilter(tagFLTSELECTIONFLAG.FLT_KEEP_BASIC, tagFLTSELECTIONFLAG2.FLT_KEEP_NONE);
             }

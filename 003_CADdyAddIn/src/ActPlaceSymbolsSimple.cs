@@ -155,11 +155,13 @@ namespace CADdyAddIn
                         Vector2D ey = _grid.GetVectorY(0, 0);
 
                         // Determinant of the grid's unit axes; with AngleY = AngleX + 90 it is
-                        // nonzero for unit-length axes, so near zero means the axes are degenerate
-                        // and the area step is silently ignored.
+                        // nonzero for unit-length axes, so near zero means the axes are degenerate.
+                        // A bottom edge of zero length (a picked symbol, or a face without straight
+                        // edges, leaves all corners at 0,0) has no axes either; in both cases the
+                        // area step is silently ignored.
                         double det = ex.X * ey.Y - ex.Y * ey.X;
 
-                        if (!(Math.Abs(det) < 1e-4))
+                        if (!(Math.Abs(det) < 1e-4) && vec_a.Length > CADdy.MinDist)
                         {
                             //von TR aus die Vektoren konstruieren, die bis zur X-, Y-Kongruenten gehen, daraus Längen ermitteln
                             double len_y = -(ey % vec) / det;
@@ -208,7 +210,7 @@ namespace CADdyAddIn
                 case State.SELECT_SYMBOL:
                     {
 
-                        break;
+                        return 0;
                     }
                 case State.SELECT_AREA:
                     {
@@ -216,8 +218,8 @@ namespace CADdyAddIn
                     }
             }
 
-            // Any point input outside a selection advances the state; from SELECT_AREA this
-            // returns to SELECT_SYMBOL.
+            // A point input in SELECT_AREA returns to SELECT_SYMBOL; in SELECT_SYMBOL it changes
+            // nothing, so area selection never starts before a symbol is picked.
             _state = NextState();
             return 0;
         }

@@ -20,9 +20,12 @@ namespace CADdyAddIn
 
 		/// <summary>
 		/// Clearing the list makes a second call do nothing instead of deleting host objects again.
+		/// The pools go in reverse order of creation, so a child pool is gone before its parent
+		/// checks whether it is empty.
 		/// </summary>
 		internal static void DisposeAll()
 		{
+			_allPools.Reverse();
 			foreach (CommandPoolBase p in _allPools)
 			{
 				p.Dispose();

@@ -184,7 +184,7 @@ namespace CADdyAddIn
 		 */
     protected override void WndProc(ref System.Windows.Forms.Message m)
     {
-      UtilsDlg.SaveAuxWindowOnMiniMaximize(ref m, "CADdyAddin.Curves.DlgPlaceSymbolsAtCurve", this);
+      UtilsDlg.SaveAuxWindowOnMiniMaximize(ref m, "CADdyAddin.Event2D.DlgPlaceSymbolsAtCurve", this);
       base.WndProc(ref m);
     }
 

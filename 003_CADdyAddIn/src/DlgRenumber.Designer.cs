@@ -220,6 +220,7 @@ namespace CADdyAddIn
             this.textBoxStartWith.Text = "1";
             this.textBoxStartWith.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.textBoxStartWith.KeyPress += new System.Windows.Forms.KeyPressEventHandler( this.textBoxStartWith_KeyPress );
+            this.textBoxStartWith.TextChanged += new System.EventHandler( this.textBoxStartWith_TextChanged );
             // 
             // DlgRenumber
             // 

@@ -18,10 +18,13 @@ namespace CADdyAddIn
         internal static DialogResult ShowDialogModal(ActRenumber action)
         {
             CloseDialog();
-            DlgRenumber dlg = new DlgRenumber(action);
             // CloseDialog runs first so any modeless instance is gone; the constructor then makes
-            // the modal dialog the static instance until it closes.
-            return dlg.ShowDialog(new CADdyMainWindow());
+            // the modal dialog the static instance until it closes. A closed modal dialog is not
+            // disposed by closing, so using disposes it.
+            using (DlgRenumber dlg = new DlgRenumber(action))
+            {
+                return dlg.ShowDialog(new CADdyMainWindow());
+            }
         }
 
         internal static void ShowDialog(ActRenumber action)
@@ -208,12 +211,17 @@ namespace CADdyAddIn
 
         private void textBoxStartWith_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // When HandleTabOrder reports the key as handled, the start number is neither sent nor
-            // stored.
+            // When HandleTabOrder reports the key as handled, the start number is not sent.
             if (UtilsDlg.HandleTabOrder(this, sender, e, true))
                 return;
 
             UtilsDlg.SendValueEvent(sender, e, "numberStart", UtilsDlg.InputType.INTEGER);
+        }
+
+        private void textBoxStartWith_TextChanged(object sender, EventArgs e)
+        {
+            // KeyPress comes before the typed character enters the text; TextChanged comes after
+            // it, so the stored start number holds every digit.
             ParaEvent.Current()._startNumber = UtilsDlg.ParseInteger(this.textBoxStartWith.Text, 0);
         }
 

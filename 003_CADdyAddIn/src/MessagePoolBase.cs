@@ -34,7 +34,9 @@ namespace CADdyAddIn
 
 		public ICADdyMessage AddMessage( string key, string text )
 		{
-			return CADdy.FrameManager.CreateMessage(_poolName, key, text);
+			ICADdyMessage message = CADdy.FrameManager.CreateMessage(_poolName, key, text);
+			_messages.AddLast(message);
+			return message;
 		}
 
 		public string GetMessage ( string key )

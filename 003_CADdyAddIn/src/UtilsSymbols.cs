@@ -226,14 +226,14 @@ namespace CADdyAddIn
         }
 
         /// <summary>
-        /// Walks up the parents; it returns false at the first XOpModel and also when no parent is
+        /// Walks up the parents; it returns true at the first XOpModel and false when no parent is
         /// left.
         /// </summary>
         private static bool IsInsideModel(ICADdyChild child)
         {
             if (child == null) return false;
             string name = (child as ICADdyObject).ClassInfo.Name;
-            if (name.Equals("XOpModel")) return false;
+            if (name.Equals("XOpModel")) return true;
             return IsInsideModel(child.Parent as ICADdyChild);
         }
 

@@ -35,7 +35,7 @@ namespace CADdyHost
             // the host's own commands: values for the action, and commands of host pools
             foreach (string command in new[] { "val.val", "val.point", "val.break", "webBrowser.open", "webBrowser.close",
                                                "view.scroll_right", "view.scroll_left", "view.scroll_fast_right", "view.scroll_fast_left",
-                                               "sys.wnd.statusDlg", "sys.wnd.statusToggleDlg" })
+                                               "sys.wnd.statusDlg", "sys.wnd.statusToggleDlg", "op.sym.block" })
             {
                 string[] path = command.Split('.');
                 CommandPool pool = _root;

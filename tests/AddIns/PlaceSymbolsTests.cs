@@ -31,6 +31,11 @@ namespace Tests.AddIns
                 addIn.Start("ActPlaceSymbolsAtCurve", false);
                 addIn.Run("val.point 0 0", "val.point 10 0", "select " + window);
                 Assert.Equal("tabPageAtLine", ((TabControl)AddIn.Dialog("DlgPlaceSymbolsAtCurve").Controls["tabControl"]).SelectedTab.Name);
+                // the preview starts as one block; the block command shows the copies one by one
+                var shown = ((GraficRefreshManager)addIn.Host.Frame.GraficRefreshManager).Temporary;
+                Assert.Empty(shown.OfType<Symbol>());
+                addIn.Run(".op.sym.block");
+                Assert.Equal(5, shown.OfType<Symbol>().Count());
                 addIn.Run("val.val cnt 3", "val.val curveOffset 1", "val.point 0 0");
 
                 Assert.Equal(new[] { "at (0 1.12) angle 0 #1", "at (5 1.12) angle 0 #2", "at (10 1.12) angle 0 #3" }, Placed(addIn));
@@ -61,8 +66,9 @@ namespace Tests.AddIns
             {
                 string face = addIn.Add("face 0 0 4 0 4 2 0 2");
                 addIn.Start("ActPlaceSymbolsSimple");
-                // the bottom edge is nearest to the pick: the rows run along it
-                addIn.Run("select " + window, "select " + face + " at 1 0.1");
+                // a point before the symbol and a symbol picked as the area change nothing; the
+                // bottom edge is nearest to the pick: the rows run along it
+                addIn.Run("val.point 1 1", "select " + window, "select " + window, "select " + face + " at 1 0.1");
 
                 // 1 wide, 0.24 deep, with the default spacing 1 from Event.ini
                 Assert.Equal(new[] { "at (0.5 0.12) angle 0 #1", "at (2.5 0.12) angle 0 #2", "at (0.5 1.36) angle 0 #3", "at (2.5 1.36) angle 0 #4" }, Placed(addIn));

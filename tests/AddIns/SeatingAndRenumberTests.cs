@@ -71,8 +71,11 @@ namespace Tests.AddIns
                 Assert.Equal("7", IniFile.GetIniFileString(ini, "Renumber", "startNumber", null));
                 Assert.Equal(7, action.GetType().GetProperty("StartNumber", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(action));
 
-                addIn.Enter("DlgRenumber", "buttonOK");
+                // a start number typed without Enter is kept for the next time
+                addIn.Enter("DlgRenumber", "buttonOK", "textBoxStartWith", "12");
                 Assert.Null(addIn.Host.Frame.ActiveAction);
+                action = addIn.Start("ActRenumber");
+                Assert.Equal(12, action.GetType().GetProperty("StartNumber", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(action));
             }
         }
     }
