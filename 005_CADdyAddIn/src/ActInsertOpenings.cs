@@ -118,15 +118,15 @@ namespace CADdyAddIn
             Openings.Read();
             _symbol = null;
             _sketchboard = CADdy.TargetManager.TargetOp2DSketchboard;
-            // Without a target sketchboard the action stays inert: no dialog is shown and _pos and
-            // _angle stay null.
+            _angle = CADdy.DataTypesManager.CreateAngleRel(0);
+            _pos = CADdy.DataTypesManager.Create2DPosition(0, 0);
+            // Without a target sketchboard the action stays inert: no dialog is shown, and cursor
+            // and rotate events only change _pos and _angle.
             if (_sketchboard == null)
             {
                 return;
             }
 
-            _angle = CADdy.DataTypesManager.CreateAngleRel(0);
-            _pos = CADdy.DataTypesManager.Create2DPosition(0, 0);
             _floor = 0;
             ReadSettings();
             _state = State.SELECT_OPENING;
@@ -517,8 +517,7 @@ namespace CADdyAddIn
             if (_pointDefFilter != null)
             {
                 UtilsOptions.SetValue("XParaPointDef", "", "iOverrideFlags", _iOverrideFlags);
-                // eKeepOverride is set back to false rather than to the saved _eKeepOverride.
-                UtilsOptions.SetValue("XParaPointDef", "", "eKeepOverride", false);
+                UtilsOptions.SetValue("XParaPointDef", "", "eKeepOverride", _eKeepOverride);
                 UtilsOptions.SetValue("XParaPointDef", "", "eConstrMode", _eConstrMode);
                 _pointDefFilter = null;
                 // The filter is released by dropping the reference. Forcing a collection and

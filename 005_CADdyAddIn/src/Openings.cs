@@ -125,8 +125,8 @@ namespace CADdyAddIn
                 List<string> keys = IniFile.GetKeys(iniFile, sort);
 
                 // A type is skipped when its section is empty or its caption or Library entry is
-                // missing.
-                if (keys.Count > 0 && caption != null && library != null)
+                // missing; the reader gives "" for a missing entry.
+                if (keys.Count > 0 && caption != "" && library != "")
                 {
                     keys.Remove("Library");
                     Dictionary<double, string> map = new Dictionary<double, string>();
@@ -135,9 +135,9 @@ namespace CADdyAddIn
                     foreach (string key in keys)
                     {
                         double t;
-                        // Numeric keys are wall thicknesses mapped to symbols, parsed with the
-                        // current culture. Two keys parsing to the same number make Add throw.
-                        if (double.TryParse(key, out t))
+                        // Numeric keys are wall thicknesses mapped to symbols, parsed as en-US
+                        // like the defaults. Two keys parsing to the same number make Add throw.
+                        if (UtilsDlg.ParseDouble(key, out t))
                         {
                             string symbol = IniFile.GetIniFileString(iniFile, sort, key, null);
                             if (symbol != null)

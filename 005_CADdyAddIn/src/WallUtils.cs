@@ -60,7 +60,7 @@ namespace CADdyAddIn
         JSON3DWall     wall = null;
 
         // An empty string gives null, as does a version below 1 or one that cannot be parsed;
-        // GetWall then dereferences that null.
+        // GetWall then returns false.
         if (!json.Equals("")) {
           JObject  obj = JObject.Parse(json);
           int    version;
@@ -139,7 +139,7 @@ namespace CADdyAddIn
         JSON3DOpening   opening = null;
 
         // An empty string gives null, as does a version below 1 or one that cannot be parsed;
-        // GetOpening then dereferences that null.
+        // GetOpening then returns false.
         if (!json.Equals("")) {
           JObject  obj = JObject.Parse(json);
           int    version;
@@ -186,8 +186,13 @@ namespace CADdyAddIn
         return false;
       }
       // The attribute exists at this point, but FromJSON may still return null for an empty value
-      // or a bad version.
+      // or a bad version; such a tag counts as no wall.
       JSON3DWall    json = JSON3DWall.FromJSON(attr);
+      if (json == null) {
+        floor   = 0;
+        ceiling = 0;
+        return false;
+      }
       floor   = json.floor;
       ceiling = json.ceiling;
 
@@ -214,6 +219,11 @@ namespace CADdyAddIn
         return false;
       }
       JSON3DOpening    json = JSON3DOpening.FromJSON(attr);
+      if (json == null) {
+        floor   = 0;
+        ceiling = 0;
+        return false;
+      }
       floor   = json.floor;
       ceiling = json.ceiling;
 
@@ -283,6 +293,9 @@ namespace CADdyAddIn
       // for example, floor 0, ceiling 2.1 and scalZ 0.5 give a height of 4.2 before scaling, and
       // 2.1 after it.
       ICADdyOp3DSolid sweep = UtilsSolids.CreateSweepSolid(opface, (ceiling - floor) / scalZ);
+      if (sweep == null) {
+        return null;
+      }
       // This maps the symbol's group reference point onto its transformed reference point, lifts
       // the solid to floor and applies the symbol's rotation, scale and mirroring, so the opening
       // lands where the 2D symbol is drawn.
@@ -748,9 +761,10 @@ namespace CADdyAddIn
     {
       CADdyOpObjectList     list = WallAreaFinder.FindWallAreasAtPoint(parent, pos);
       CADdyOp2DFace        result = null;
-      // When several visible, pickable areas contain the point, the last one in scan order wins.
+      // When several visible, pickable wall areas contain the point, the last one in scan order
+      // wins.
       foreach (ICADdyOpObject obj in list) {
-        if (IsVisibleAndPickable(obj as ICADdyObject)) {
+        if (IsWall(obj) && IsVisibleAndPickable(obj as ICADdyObject)) {
           result = (CADdyOp2DFace) obj;
         }
       }

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CADdyHost;
 using DSLicenceCore;
@@ -52,6 +54,10 @@ namespace Tests.AddIns
 
                 addIn.Run("mirror " + window, "val.val update");
                 Assert.Contains("error: Bitte keine gespiegelten Symbole wählen.", addIn.Host.Output);
+
+                // an opening tag of version 0 does not stop the update of the wall
+                addIn.Run("attribute " + window + " @3DOpening {\"version\":0}", ".Buildings.UpdateWalls");
+                Assert.Single(CutOuts(addIn, "2"));
             }
         }
 
@@ -93,6 +99,25 @@ namespace Tests.AddIns
                 // the user's point definition comes back
                 addIn.Run("val.break");
                 Assert.Equal(new object[] { 447, false, 0 }, new[] { pointDef["iOverrideFlags"], pointDef["eKeepOverride"], pointDef["eConstrMode"] });
+            }
+        }
+
+        [Fact]
+        public void ThicknessKeysWithAPointAreReadTheSameUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (AddIn addIn = WithWalls())
+                {
+                    addIn.Run(".Buildings.InsertOpenings", "val.val sort window", "move 5.18 2");
+                    Assert.Equal("symbol /Openings/Window_36 at (5.18 2) angle 270", Dragged(addIn));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }

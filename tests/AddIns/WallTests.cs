@@ -80,6 +80,10 @@ namespace Tests.AddIns
                 OpObject solid = addIn.Objects3D.Single();
                 Assert.Equal(new[] { 0, 0, 1, 5, 0.24, 2 }, Box(solid));
                 Assert.Equal(addIn["1"].Attribute("@3DPlacing"), solid.Attribute("@3DPlacing"));
+
+                // a tag without a version is no wall
+                addIn.Run("attribute 1 @3DWall {\"floor\":1.0,\"ceiling\":2.0}", ".Buildings.UpdateWalls");
+                Assert.Empty(addIn.Objects3D);
             }
         }
 
