@@ -70,8 +70,9 @@ namespace PelnoVio
             Program._computerName = computerName;
 
             // The log level must be set before the first LogFile.Write so that the summary below
-            // is filtered by it. The default is "0".
-            DSLicenceCore.LogFile.setLogLevel(Convert.ToInt32(logLevel));
+            // is filtered by it. The default is "0", also for an entry that is no number.
+            int level;
+            DSLicenceCore.LogFile.setLogLevel(int.TryParse(logLevel, out level) ? level : 0);
 
             DSLicenceCore.LogFile.Write(2, "iniFileDSLD      = " + iniFile +
                                             "\nadministrator    = " + administrator +

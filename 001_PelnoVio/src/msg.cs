@@ -195,10 +195,13 @@ namespace PelnoVio
                     str += "\\";
                     str += "\"";     
                 }
+                else if (s[i] == '\\')     // backslash
+                {
+                    str += "\\";
+                    str += "\\";
+                }
                 else
                 {
-                    // A backslash is copied unchanged. On reading, a backslash followed by n, r, t
-                    // or a quote is therefore taken as an escape.
                     str += s[i];
                 }
             }
@@ -225,8 +228,8 @@ namespace PelnoVio
                     // end.
                     if ((++index) == i)
                         break;
-                    // Recognised escapes are n, r, t and quote. Any other escaped character is
-                    // dropped together with its backslash, e.g. "\x" yields nothing.
+                    // Recognised escapes are n, r, t, quote and backslash. Any other escaped
+                    // character is dropped together with its backslash, e.g. "\x" yields nothing.
                     if (s[index] == 'n')
                         str += '\n';
                     else if (s[index] == 'r')
@@ -235,6 +238,8 @@ namespace PelnoVio
                         str += '\t';
                     else if (s[index] == '"')
                         str += '\"';
+                    else if (s[index] == '\\')
+                        str += '\\';
                 }
                 else
                     str += s[index];   

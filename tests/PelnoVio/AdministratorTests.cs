@@ -46,14 +46,14 @@ namespace Tests.PelnoVio
             {
                 try
                 {
-                    File.WriteAllText(Path.Combine(manager.Dir, "PelnoVio.mes"), "DlgTabTest:\"Probe\\ttab\"\nUnknownKey:ignored\n");
+                    File.WriteAllText(Path.Combine(manager.Dir, "PelnoVio.mes"), "DlgTabTest:\"Probe\\ttab C:\\\\new\"\nUnknownKey:ignored\n");
                     File.WriteAllText(manager.Ini, "[Program]\nAdministrator=true\n");
                     manager.Start("x", manager.MakeTarget(), "CADdy", "A User", "");
                     manager.Open();
-                    Assert.Equal("Probe\ttab", manager.Field<TabPage>("tabTestversion").Text);
+                    Assert.Equal("Probe\ttab C:\\new", manager.Field<TabPage>("tabTestversion").Text);
 
                     string[] all = File.ReadAllLines(Path.Combine(manager.Dir, "PelnoVio.all"));
-                    Assert.Contains("DlgTabTest:\"Probe\\ttab\"", all);
+                    Assert.Contains("DlgTabTest:\"Probe\\ttab C:\\\\new\"", all);
                     Assert.Contains("EmailManualBind:\"Emailtext vorher\\r\\n\\r\\n#LICENCEDATA#\\r\\n\\r\\nEmailText nachher\"", all);
                     Assert.Equal(typeof(Mes).GetFields().Length, all.Length);
                 }
