@@ -4,8 +4,8 @@ using Newtonsoft.Json.Converters;
 namespace CADdyAddIn
 {
     /// <summary>
-    /// Response of "hall_planning/standstatus". ErrorMessage is bool, so a text value under
-    /// "error_message" makes deserialization throw.
+    /// Response of "hall_planning/standstatus". ErrorMessage is object, like that of the other
+    /// hall_planning replies, so a text value under "error_message" is kept.
     /// </summary>
     class PFStandStatus
     {
@@ -13,7 +13,7 @@ namespace CADdyAddIn
         public bool Error { get; set; }
 
         [JsonProperty("error_message")]
-        public bool ErrorMessage { get; set; }
+        public object ErrorMessage { get; set; }
 
         [JsonProperty("data")]
         public PFStandStatusData[] Data { get; set; }

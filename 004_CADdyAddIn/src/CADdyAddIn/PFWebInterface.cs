@@ -32,6 +32,10 @@ namespace CADdyAddIn
         /// </summary>
         public static void Invalidate()
         {
+            if (_current != null && _current.httpClient != null)
+            {
+                _current.httpClient.Dispose();
+            }
             _current = null;
         }
 
@@ -40,13 +44,14 @@ namespace CADdyAddIn
             ParaFair profiairs = ParaFair.Current();
             try
             {
-                // Assigned before InitHttpClient, so when that throws _current keeps an instance
-                // with no HttpClient, and later calls fail with a reported error.
+                // Assigned before InitHttpClient; when that throws, _current is reset to null so
+                // that the next call retries.
                 _current = new PFWebInterface();
                 _current.InitHttpClient(profiairs._baseUrl, profiairs._apiKey);
             }
             catch (Exception ex)
             {
+                _current = null;
                 CADdy.UIManager.Error(ex.Message);
             }
         }
@@ -242,9 +247,9 @@ namespace CADdyAddIn
                 string _url = "hall_planning/standstatus";
                 if (BoothNumber != null)
                 {
-                    // The booth number is appended unescaped, so characters such as "/" or "?"
-                    // change the path.
-                    _url = _url + "/" + BoothNumber;
+                    // The booth number is escaped, so characters such as "/" or "?" stay part of
+                    // the last path segment.
+                    _url = _url + "/" + Uri.EscapeDataString(BoothNumber);
                 }
                 string response = await httpClient.GetStringAsync(_url);
                 var getStandState = JsonConvert.DeserializeObject<PFStandStatus>(response);

@@ -104,6 +104,7 @@ namespace CADdyAddIn
             DialogResult dialogResult = form.ShowDialog();
             // The text is written back to value even when the dialog is cancelled.
             value = textBox.Text;
+            form.Dispose();
 
             return dialogResult;
         }
