@@ -15,10 +15,10 @@ namespace PelnoVio
         private Label bindManualLabelDate;
         private Label bindManualLabelKey;
         private Button bindManualButtonOK;
-        private Button bindMnaualButtonCancel;
+        private Button bindManualButtonCancel;
         private DateTimePicker bindManualDatePicker;
         private TextBox bindManualTextKey;
-        private Label label1;
+        private Label bindManualLabelKeyFormat;
 
         public BindManual()
         {
@@ -41,7 +41,7 @@ namespace PelnoVio
             this.bindManualLabelDate.Text = Mes.BindManual_LabelDate;
             this.bindManualLabelKey.Text = Mes.BindManual_LabelKey;
             this.bindManualButtonOK.Text = Mes.DlgButtenOk;
-            this.bindMnaualButtonCancel.Text = Mes.DlgButtenCancel;
+            this.bindManualButtonCancel.Text = Mes.DlgButtenCancel;
         }
 
         public void SetDate(DateTime date)
@@ -77,10 +77,10 @@ namespace PelnoVio
             this.bindManualLabelDate = new Label();
             this.bindManualLabelKey = new Label();
             this.bindManualButtonOK = new Button();
-            this.bindMnaualButtonCancel = new Button();
+            this.bindManualButtonCancel = new Button();
             this.bindManualDatePicker = new DateTimePicker();
             this.bindManualTextKey = new TextBox();
-            this.label1 = new Label();
+            this.bindManualLabelKeyFormat = new Label();
             this.SuspendLayout();
             // 
             // bindManualLabelDate
@@ -111,15 +111,15 @@ namespace PelnoVio
             this.bindManualButtonOK.Text = "Ok";
             this.bindManualButtonOK.UseVisualStyleBackColor = true;
             // 
-            // bindMnaualButtonCancel
+            // bindManualButtonCancel
             // 
-            this.bindMnaualButtonCancel.DialogResult = DialogResult.Cancel;
-            this.bindMnaualButtonCancel.Location = new Point(265, 73);
-            this.bindMnaualButtonCancel.Name = "bindMnaualButtonCancel";
-            this.bindMnaualButtonCancel.Size = new Size(75, 23);
-            this.bindMnaualButtonCancel.TabIndex = 1;
-            this.bindMnaualButtonCancel.Text = "Cancel";
-            this.bindMnaualButtonCancel.UseVisualStyleBackColor = true;
+            this.bindManualButtonCancel.DialogResult = DialogResult.Cancel;
+            this.bindManualButtonCancel.Location = new Point(265, 73);
+            this.bindManualButtonCancel.Name = "bindManualButtonCancel";
+            this.bindManualButtonCancel.Size = new Size(75, 23);
+            this.bindManualButtonCancel.TabIndex = 1;
+            this.bindManualButtonCancel.Text = "Cancel";
+            this.bindManualButtonCancel.UseVisualStyleBackColor = true;
             // 
             // bindManualDatePicker
             // 
@@ -136,24 +136,24 @@ namespace PelnoVio
             this.bindManualTextKey.Size = new Size(251, 20);
             this.bindManualTextKey.TabIndex = 3;
             // 
-            // label1
+            // bindManualLabelKeyFormat
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(105, 54);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(240, 13);
-            this.label1.TabIndex = 4;
-            this.label1.Text = "XXXXXXXX-XXXXXXXX-XXXXXXXX-XXXXXXXX";
+            this.bindManualLabelKeyFormat.AutoSize = true;
+            this.bindManualLabelKeyFormat.Location = new Point(105, 54);
+            this.bindManualLabelKeyFormat.Name = "bindManualLabelKeyFormat";
+            this.bindManualLabelKeyFormat.Size = new Size(240, 13);
+            this.bindManualLabelKeyFormat.TabIndex = 4;
+            this.bindManualLabelKeyFormat.Text = "XXXXXXXX-XXXXXXXX-XXXXXXXX-XXXXXXXX";
             // 
             // BindManual
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(371, 108);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.bindManualLabelKeyFormat);
             this.Controls.Add(this.bindManualTextKey);
             this.Controls.Add(this.bindManualDatePicker);
-            this.Controls.Add(this.bindMnaualButtonCancel);
+            this.Controls.Add(this.bindManualButtonCancel);
             this.Controls.Add(this.bindManualButtonOK);
             this.Controls.Add(this.bindManualLabelKey);
             this.Controls.Add(this.bindManualLabelDate);

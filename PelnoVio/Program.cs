@@ -144,7 +144,7 @@ namespace PelnoVio
             string argUserName = "";
             string argOrganisation = "";
             string argSerialDateHash = "";
-            string argRgistrationKey = "";
+            string argRegistrationKey = "";
             string argSpecialLicence = "";
             int argCount = 0;
 
@@ -155,7 +155,7 @@ namespace PelnoVio
 
                 if (isOption(arg))
                 {
-                    switch ((arg))
+                    switch (arg)
                     {
                         case "-offline": _offline = true; continue;
                         case "-elevated": _elevated = true; continue;
@@ -206,7 +206,7 @@ namespace PelnoVio
                     case 3: argUserName = arg; break;
                     case 4: argOrganisation = arg; break;
                     case 5: argSerialDateHash = arg; break;
-                    case 6: argRgistrationKey = arg; break;
+                    case 6: argRegistrationKey = arg; break;
                     case 7: argSpecialLicence = arg; break;
                     default: ErrorMessage("Too many arguements, '" + arg + "' ignored!"); break;
                 }
@@ -215,7 +215,7 @@ namespace PelnoVio
             // The licence type is derived from the patch data, and the state is derived from the
             // type plus the error code. Both must run after the loop, once every argument has been
             // seen.
-            _patchInfo = new PatchInfo(argUserName, argOrganisation, argSerialDateHash, argRgistrationKey, argSpecialLicence);
+            _patchInfo = new PatchInfo(argUserName, argOrganisation, argSerialDateHash, argRegistrationKey, argSpecialLicence);
             _licenceType = getLicenceType(_patchInfo);
             _applicState = getApplicState(_licenceType, _errorCode);
 
