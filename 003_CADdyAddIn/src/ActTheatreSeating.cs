@@ -249,8 +249,8 @@ namespace CADdyAddIn
                 CADDYMODELLib.CADdyClassList cl = CADdy.ModelManager.CreateClassList();
                 cl.Add(CADdy.ModelManager.FindClassByName("XOpSymbol"));
                 _selectionFilter = CADdy.FrameManager.UseSelectionFilterWithTypes(
-                                        (tagFLTSELECTIONFLAG)(tagFLTSELECTIONFLAG.FLTSF_REQUEST),
-                                        (tagFLTSELECTIONFLAG2)(tagFLTSELECTIONFLAG2.FLTSF_CHILDSTOP),
+                                        tagFLTSELECTIONFLAG.FLTSF_REQUEST,
+                                        tagFLTSELECTIONFLAG2.FLTSF_CHILDSTOP,
                                         cl);
             }
         }

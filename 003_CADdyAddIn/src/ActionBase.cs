@@ -20,7 +20,7 @@ namespace CADdyAddIn
 		{
 			if ( lCmd != 0 )
 			{
-				_action = CADdy.FrameManager.CreateAction(lCmd, lData, (CADDYFRAMELib.ICADdyActionEventSink)this);
+				_action = CADdy.FrameManager.CreateAction(lCmd, lData, this);
 			}
 		}
 

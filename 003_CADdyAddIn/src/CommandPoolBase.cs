@@ -47,9 +47,7 @@ namespace CADdyAddIn
 			}
 			else
 			{
-				ICADdyCommandPool root;
-				root = CADdy.FrameManager.RootCommandPool;
-				pool = (ICADdyCommandPool)root;
+				pool = CADdy.FrameManager.RootCommandPool;
 			}
 			
 			// An existing pool with this name is reused rather than duplicated.
