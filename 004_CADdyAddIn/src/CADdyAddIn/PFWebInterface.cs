@@ -80,16 +80,15 @@ namespace CADdyAddIn
         {
             try
             {
-                string _entryPoint = "hall_planning/standrequest"; ;
+                string entryPoint = "hall_planning/standrequest";
                 // The filter is applied only when both ids are given; with one alone, all requests
                 // are loaded.
                 if (fairId.HasValue && exhibitorId.HasValue)
                 {
-                    _entryPoint += "?fair_id=" + fairId.ToString() + "&exhibitor_id=" + exhibitorId.ToString();
+                    entryPoint += "?fair_id=" + fairId.ToString() + "&exhibitor_id=" + exhibitorId.ToString();
                 }
-                string response = await httpClient.GetStringAsync(_entryPoint);
-                PFStandRequest getAllStandRequests = JsonConvert.DeserializeObject<PFStandRequest>(response);
-                return getAllStandRequests;
+                string response = await httpClient.GetStringAsync(entryPoint);
+                return JsonConvert.DeserializeObject<PFStandRequest>(response);
             }
             catch (Exception ex)
             {
@@ -101,10 +100,9 @@ namespace CADdyAddIn
         {
             try
             {
-                string _entryPoint = "booths/types";
-                string response = await httpClient.GetStringAsync(_entryPoint);
-                PFBoothType getState = JsonConvert.DeserializeObject<PFBoothType>(response);
-                return getState;
+                string entryPoint = "booths/types";
+                string response = await httpClient.GetStringAsync(entryPoint);
+                return JsonConvert.DeserializeObject<PFBoothType>(response);
             }
             catch (Exception ex)
             {
@@ -148,8 +146,8 @@ namespace CADdyAddIn
             string boothTypeName = null;
             try
             {
-                string _url = "booths/types?id=" + boothTypeId;
-                string response = await httpClient.GetStringAsync(_url);
+                string url = "booths/types?id=" + boothTypeId;
+                string response = await httpClient.GetStringAsync(url);
                 PFBoothType pFBoothType = JsonConvert.DeserializeObject<PFBoothType>(response);
                 if (pFBoothType.Types.Length>0)
                 {
@@ -174,11 +172,10 @@ namespace CADdyAddIn
             {
                 var jsonString = JsonConvert.SerializeObject(proposal);
                 var content = new StringContent(jsonString, Encoding.UTF8, "application/json");
-                string _url = "hall_planning/standproposal?debug=true";
-                var response = await httpClient.PostAsync(_url, content);
+                string url = "hall_planning/standproposal?debug=true";
+                var response = await httpClient.PostAsync(url, content);
                 string rstring = await response.Content.ReadAsStringAsync();
-                PFStandProposalResponse pFStandProposal = JsonConvert.DeserializeObject<PFStandProposalResponse>(rstring);
-                return pFStandProposal;
+                return JsonConvert.DeserializeObject<PFStandProposalResponse>(rstring);
             }
             catch (Exception ex)
             {
@@ -191,15 +188,14 @@ namespace CADdyAddIn
         {
             try
             {
-                string _url = "fairs";
+                string url = "fairs";
                 // With an id, the request path becomes "fairs/{id}", for example "fairs/12".
                 if (FairId != null)
                 {
-                    _url = _url + "/" + FairId.ToString();
+                    url = url + "/" + FairId.ToString();
                 }
-                string response = await httpClient.GetStringAsync(_url);
-                PFFairs pFFairs = JsonConvert.DeserializeObject<PFFairs>(response);
-                return pFFairs;
+                string response = await httpClient.GetStringAsync(url);
+                return JsonConvert.DeserializeObject<PFFairs>(response);
             }
             catch (Exception ex)
             {
@@ -212,10 +208,9 @@ namespace CADdyAddIn
         {
             try
             {
-                string _url = "exhibitor-fair-assignments?fairid=" + FairId.ToString();
-                string response = await httpClient.GetStringAsync(_url);
-                PFExhibitorFairAssignment pFEFAssignment = JsonConvert.DeserializeObject<PFExhibitorFairAssignment>(response);
-                return pFEFAssignment;
+                string url = "exhibitor-fair-assignments?fairid=" + FairId.ToString();
+                string response = await httpClient.GetStringAsync(url);
+                return JsonConvert.DeserializeObject<PFExhibitorFairAssignment>(response);
             }
             catch (Exception ex)
             {
@@ -228,10 +223,9 @@ namespace CADdyAddIn
         {
             try
             {
-                string _url = "exhibitor-fair-assignments?exhibitorfairid=" + ExhibitorFairId.ToString();
-                string response = await httpClient.GetStringAsync(_url);
-                PFExhibitorFairAssignment pFEFAssignment = JsonConvert.DeserializeObject<PFExhibitorFairAssignment>(response);
-                return pFEFAssignment;
+                string url = "exhibitor-fair-assignments?exhibitorfairid=" + ExhibitorFairId.ToString();
+                string response = await httpClient.GetStringAsync(url);
+                return JsonConvert.DeserializeObject<PFExhibitorFairAssignment>(response);
             }
             catch (Exception ex)
             {
@@ -244,16 +238,15 @@ namespace CADdyAddIn
         {
             try
             {
-                string _url = "hall_planning/standstatus";
+                string url = "hall_planning/standstatus";
                 if (BoothNumber != null)
                 {
                     // The booth number is escaped, so characters such as "/" or "?" stay part of
                     // the last path segment.
-                    _url = _url + "/" + Uri.EscapeDataString(BoothNumber);
+                    url = url + "/" + Uri.EscapeDataString(BoothNumber);
                 }
-                string response = await httpClient.GetStringAsync(_url);
-                var getStandState = JsonConvert.DeserializeObject<PFStandStatus>(response);
-                return getStandState;
+                string response = await httpClient.GetStringAsync(url);
+                return JsonConvert.DeserializeObject<PFStandStatus>(response);
             }
             catch (Exception ex)
             {
@@ -266,14 +259,13 @@ namespace CADdyAddIn
         {
             try
             {
-                string _url = "exhibitors";
+                string url = "exhibitors";
                 if (FairId != null)
                 {
-                    _url = _url + "?fairid=" + FairId.ToString();
+                    url = url + "?fairid=" + FairId.ToString();
                 }
-                string response = await httpClient.GetStringAsync(_url);
-                PFExhibitor getAllExhibitors = JsonConvert.DeserializeObject<PFExhibitor>(response);
-                return getAllExhibitors;
+                string response = await httpClient.GetStringAsync(url);
+                return JsonConvert.DeserializeObject<PFExhibitor>(response);
             }
             catch (Exception ex)
             {
@@ -286,10 +278,9 @@ namespace CADdyAddIn
         {
             try
             {
-                string _url = "industries?fairtypeid=" + FairTypeId.ToString();
-                string response = await httpClient.GetStringAsync(_url);
-                var getAllIndustries = JsonConvert.DeserializeObject<PFIndustries>(response);
-                return getAllIndustries;
+                string url = "industries?fairtypeid=" + FairTypeId.ToString();
+                string response = await httpClient.GetStringAsync(url);
+                return JsonConvert.DeserializeObject<PFIndustries>(response);
             }
             catch (Exception ex)
             {
