@@ -1,6 +1,6 @@
 // Stand-in declarations of the CAD host's type library CADDYDATATYPESLib (the host is outside
-// code): what the add-ins call and 004 does not declare. The names without "I" are the type
-// library's class names; values pass between both forms.
+// code): what the add-ins call and the folder CADDYDATATYPESLib/ does not declare. The names
+// without "I" are the type library's class names; values pass between both forms.
 namespace CADDYDATATYPESLib
 {
     public interface CADdy2DPosition : ICADdy2DPosition { }

@@ -1,6 +1,6 @@
 // Stand-in declarations of the CAD host's type library CADDYFRAMELib (the host is outside code):
-// what the add-ins call and 004 does not declare. The names without "I" are the type library's
-// class names; values pass between both forms.
+// what the add-ins call and the folder CADDYFRAMELib/ does not declare. The names without "I" are
+// the type library's class names; values pass between both forms.
 using System.Collections;
 using CADDYDATATYPESLib;
 using CADDYMODELLib;
