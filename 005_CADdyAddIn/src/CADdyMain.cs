@@ -157,7 +157,6 @@ namespace CADdyAddIn
 				// Stopwatch timestamp, so ids keep rising across calls and start near the
 				// timestamp rather than at 1. Example: last id 100 with timestamp 5000 gives 5000;
 				// the next call gives 5001 if the timestamp has not moved past it.
-				long lastId = IdGenerator._lastId;
 				IdGenerator._lastId += 1L;
 				// Taking the max with the timestamp means an id can jump far ahead; ids are unique
 				// and increasing within the process but not consecutive.
@@ -183,8 +182,7 @@ namespace CADdyAddIn
 				CADdyAcisSweepOptions sweepOptions = CADdy.AcisManager.CreateSweepOptions();
 				((ICADdyAcisSweepOptions)sweepOptions).DraftHole = (tagACISSWEEPDRAFTHOLE)1;
 				CADdyAcisEntity faceEntity = (CADdyAcisEntity)CADdy.AcisHelper.Op2DFaceToFace(opface);
-				bool flag = faceEntity != null;
-				if (flag)
+				if (faceEntity != null)
 				{
 					// The face is swept along its normal by height to form the solid.
 					result = CADdy.AcisManager.CreateSweepDistance(faceEntity, height, sweepOptions);
@@ -207,8 +205,7 @@ namespace CADdyAddIn
 		internal static CADdyUserAttTypeString CreateOrFindAttTypeString(string name)
 		{
 			CADdyUserAttTypeString attType = ((ICADdyUserAttTypeManager)CADdy.ModelManager.UserAttTypeManager).FindUserAttTypeString(name);
-			bool flag = attType == null;
-			if (flag)
+			if (attType == null)
 			{
 				attType = ((ICADdyUserAttTypeManager)CADdy.ModelManager.UserAttTypeManager).CreateUserAttTypeString(name, 1, 0, 0, 0, 0, 0, (tagATTSTRGTYPE)0, 1);
 			}
@@ -230,8 +227,7 @@ namespace CADdyAddIn
 		internal static void SetAttribute(ICADdyOpObject opObj, string name, string value)
 		{
 			ICADdyOpUserAttInst attInst = UtilsAttributes.FindAttribute(opObj, name);
-			bool flag = attInst != null;
-			if (flag)
+			if (attInst != null)
 			{
 				attInst.ValueAsString = value;
 			}
@@ -243,22 +239,21 @@ namespace CADdyAddIn
 
 		internal static string GetAttribute(ICADdyOpObject opObj, string name, string defaultValue)
 		{
-			int num = 1;
+			int index = 1;
 			ICADdyOpUserAttInstances opUserAttInstances = ((ICADdyUserAttributes)opObj).OpUserAttInstances;
 			// Instances are indexed from 1, and the loop stops at the first null entry, so an
 			// empty collection yields defaultValue immediately.
-			ICADdyOpUserAttInst attInst = opUserAttInstances[num];
+			ICADdyOpUserAttInst attInst = opUserAttInstances[index];
 			while (attInst != null)
 			{
 				// Names are compared ordinally and case-sensitively; the first match wins if
 				// several instances share a type name.
-				bool flag = attInst.UserAttType.Name.Equals(name);
-				if (flag)
+				if (attInst.UserAttType.Name.Equals(name))
 				{
 					return attInst.ValueAsString;
 				}
-				num++;
-				attInst = opUserAttInstances[num];
+				index++;
+				attInst = opUserAttInstances[index];
 			}
 			return defaultValue;
 		}
@@ -270,8 +265,7 @@ namespace CADdyAddIn
 		{
 			ICADdyUserAttributes userAttributes = (ICADdyUserAttributes)opObj;
 			ICADdyOpUserAttInst attInst = UtilsAttributes.FindAttribute(opObj, name);
-			bool flag = attInst == null;
-			if (!flag)
+			if (attInst != null)
 			{
 				userAttributes.RemoveUserAttribute(attInst);
 			}
@@ -283,18 +277,17 @@ namespace CADdyAddIn
 		/// </summary>
 		private static ICADdyOpUserAttInst FindAttribute(ICADdyOpObject opObj, string name)
 		{
-			int num = 1;
+			int index = 1;
 			ICADdyOpUserAttInstances opUserAttInstances = ((ICADdyUserAttributes)opObj).OpUserAttInstances;
-			ICADdyOpUserAttInst attInst = opUserAttInstances[num];
+			ICADdyOpUserAttInst attInst = opUserAttInstances[index];
 			while (attInst != null)
 			{
-				bool flag = attInst.UserAttType.Name.Equals(name);
-				if (flag)
+				if (attInst.UserAttType.Name.Equals(name))
 				{
 					return attInst;
 				}
-				num++;
-				attInst = opUserAttInstances[num];
+				index++;
+				attInst = opUserAttInstances[index];
 			}
 			return null;
 		}

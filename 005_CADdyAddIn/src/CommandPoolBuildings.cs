@@ -20,11 +20,11 @@ namespace CADdyAddIn
         public CommandPoolBuildings()
             : base("Buildings", null)
         {
-            AddCommand("DefineWalls", (tagCMDFLAG)1, new FuncExecute(DoDefineWalls));
-            AddCommand("DefineOpenings", (tagCMDFLAG)1, new FuncExecute(DoDefineOpenings));
-            AddCommand("InsertOpenings", (tagCMDFLAG)1, new FuncExecute(DoInsertOpenings));
-            AddCommand("UpdateWalls", (tagCMDFLAG)0, new FuncExecute(DoUpdateWalls));
-            AddCommand("CheckIds", (tagCMDFLAG)8, new FuncExecute(DoCheckIds));
+            AddCommand("DefineWalls", tagCMDFLAG.CMD_BREAK, new FuncExecute(DoDefineWalls));
+            AddCommand("DefineOpenings", tagCMDFLAG.CMD_BREAK, new FuncExecute(DoDefineOpenings));
+            AddCommand("InsertOpenings", tagCMDFLAG.CMD_BREAK, new FuncExecute(DoInsertOpenings));
+            AddCommand("UpdateWalls", tagCMDFLAG.CMD_NOBREAK, new FuncExecute(DoUpdateWalls));
+            AddCommand("CheckIds", tagCMDFLAG.CMD_INVISIBLE, new FuncExecute(DoCheckIds));
         }
 
         /**
