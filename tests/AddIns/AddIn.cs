@@ -48,7 +48,7 @@ namespace Tests.AddIns
         /// </summary>
         internal static void BuildingsHome(AddIn addIn)
         {
-            foreach (string source in new[] { Path.Combine(Root, "005_CADdyAddIn", "Home"), Path.Combine(Root, "stubs", "CADdyHost", "Sample") })
+            foreach (string source in new[] { Path.Combine(Root, "Buildings", "Home"), Path.Combine(Root, "stubs", "CADdyHost", "Sample") })
                 foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
                 {
                     string target = Path.Combine(addIn.Home, file.Substring(source.Length + 1));

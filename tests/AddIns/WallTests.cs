@@ -9,7 +9,7 @@ namespace Tests.AddIns
 {
     public class WallTests
     {
-        internal const string Project = "005_CADdyAddIn/Buildings";
+        internal const string Project = "Buildings/Buildings";
         internal const string ProgId = "CADdyAddIn.Buildings";
         private static readonly string[] Commands = { "DefineWalls", "DefineOpenings", "InsertOpenings", "UpdateWalls", "CheckIds" };
 
