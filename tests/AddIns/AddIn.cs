@@ -18,7 +18,7 @@ namespace Tests.AddIns
         internal readonly Host Host;
         private bool _loaded;
 
-        /// <summary>project: the add-in's folder and assembly, e.g. "006_CADdyAddIn/StartAssistent".</summary>
+        /// <summary>project: the add-in's folder and assembly, e.g. "StartAssistent/StartAssistent".</summary>
         internal AddIn(string project, string progId, Action<AddIn> prepare = null)
         {
             Directory.CreateDirectory(Home);

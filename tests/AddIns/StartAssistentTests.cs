@@ -7,7 +7,7 @@ namespace Tests.AddIns
 {
     public class StartAssistentTests
     {
-        private const string Project = "006_CADdyAddIn/StartAssistent";
+        private const string Project = "StartAssistent/StartAssistent";
         private const string ProgId = "CADdyAddIn.CADdyStartAssistent";
 
         private static string Page(AddIn addIn)
