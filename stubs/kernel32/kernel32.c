@@ -1,6 +1,6 @@
 /*
  * Stand-in of the Windows profile functions GetPrivateProfileStringW and
- * WritePrivateProfileStringW (KERNEL32.DLL is outside code) for 005/src/Inifile.cs under Mono:
+ * WritePrivateProfileStringW (KERNEL32.DLL is outside code) for CADdyAddIn/IniFile.cs under Mono:
  * the add-in's .dll.config maps KERNEL32.DLL here. Strings are UTF-16 as the Unicode calls pass
  * them; files are UTF-8 text, section and key names compare case-insensitively, and a '\' in a
  * path counts as '/'.
